@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.IO.IsolatedStorage;
+using Microsoft.Phone.Controls;
+using Microsoft.Phone.Shell;
+using System.Device.Location;
+using WP7Booster.ViewModel;
+using WP7Booster.Model;
+using System.Windows.Threading;
+
+namespace WP7Booster.View
+{
+    public partial class Flashlight : PhoneApplicationPage
+    {
+        private Microsoft.Phone.VideoCamera video = null;
+
+        public Flashlight()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedTo(e);
+            // A new camera is built on every visit because leaving the page drops the previous
+            // one.
+            video = new Microsoft.Phone.VideoCamera();
+            // The toggle button stays disabled until this handler has run, so it is never clicked
+            // before the camera is ready.
+            video.Initialized += new EventHandler(video_Initialized);
+            visualizer.SetSource(video as Microsoft.Phone.Camera);
+        }
+
+        protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedFrom(e);
+            // The light is handed to setFlash before the reference is cleared, while the camera
+            // object is still reachable.
+            ShortcutPage.Settings.setFlash(video, 254, 209);
+            video = null;
+        }
+
+        private void PhoneApplicationPage_BackKeyPress(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // While the light reports as on, the press goes through OnPageChanged and the user is
+            // asked to turn it off first.
+            if (RecorderHelper.isOpenFlash(video, 180, 178))
+            {
+                InfoItemData.OnPageChanged(e, true, 104, 19);
+                MessageBox.Show(GlobalResources.MsgToggleFirst);
+            }
+        }
+
+        private void video_Initialized(object sender, EventArgs e)
+        {
+            // Unsubscribing first makes the handler run at most once for each camera instance.
+            video.Initialized -= video_Initialized;
+            FileServer.startVisual(video, true, 272, 284);
+            // Initialized may arrive off the UI thread, so the button is enabled through a
+            // dispatched delegate.
+            ShortcutItemData.showMessage(this, 387, 441).BeginInvoke(delegate
+            {
+                toggle.IsEnabled = true;
+            });
+        }
+
+        private void switchToggle(object sender, RoutedEventArgs e)
+        {
+            if (RecorderHelper.isOpenFlash(video, 464, 470))
+            {
+                ContactsItemCollection.enableFlash(video, 844, 826);
+            }
+            else
+            {
+                ShortcutItemCollection.enableFlash(video, 645, 734);
+            }
+
+            // The state is read again after switching, so the label and colour follow the light's
+            // actual state rather than the one assumed before the click.
+            if (RecorderHelper.isOpenFlash(video, 877, 875))
+            {
+                toggle.Content = GlobalResources.ButtonToggleOff;
+                toggle.Background = new SolidColorBrush(SmartCmd.getMediaColor(115, 86));
+            }
+            else
+            {
+                toggle.Content = GlobalResources.ButtonToggleOn;
+                toggle.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb((byte)255, (byte)162, (byte)193, (byte)57));
+            }
+        }
+
+        /// <summary>
+        /// Only the XOR of the two keys matters. When it equals 55 the image goes to the back face
+        /// of the tile, otherwise to the front.
+        /// </summary>
+        internal static void SetTileBackground(StandardTileData tile, Uri image, int key1, int key2)
+        {
+            if ((key2 ^ key1) == 55)
+            {
+                tile.BackBackgroundImage = image;
+            }
+            else
+            {
+                tile.BackgroundImage = image;
+            }
+        }
+
+        internal static void SetContent(ContentControl control, object content, int key1, int key2)
+        {
+            control.Content = content;
+        }
+
+        internal static Deployment GetDeployment(int key1, int key2)
+        {
+            return Deployment.Current;
+        }
+
+        internal static IsolatedStorageFileStream OpenStorageFile(IsolatedStorageFile store, string path, FileMode mode, int key1, int key2)
+        {
+            return store.OpenFile(path, mode);
+        }
+    }
+}
