@@ -7,6 +7,7 @@ using WP7Booster.Data;
 using WP7Booster.Model;
 using WP7Booster.View;
 using WP7Booster.ViewModel;
+using BackupPage = WP7Booster.View.BackupPage;
 
 namespace WP7Booster
 {
@@ -78,7 +79,7 @@ namespace WP7Booster
             }
             RootFrame = new PhoneApplicationFrame();
             ContactsItemData.AddNavigatedHandler(RootFrame, new NavigatedEventHandler(CompleteInitializePhoneApplication), 934, 908);
-            MainItemCollection.AddNavigationFailedHandler(RootFrame, new NavigationFailedEventHandler(RootFrame_NavigationFailed), 446, 407);
+            MainItemCollection.Ⴈ(RootFrame, new NavigationFailedEventHandler(RootFrame_NavigationFailed), 446, 407);
             phoneApplicationInitialized = true;
         }
 

@@ -6,13 +6,11 @@ using System.Windows;
 using System.Windows.Controls;
 
 
-using System.Windows.Ink;
 
 using System.Windows.Input;
 
 using System.Windows.Media;
 
-using System.Windows.Media.Animation;
 
 
 using Microsoft.Phone.Controls;
@@ -27,9 +25,7 @@ using Microsoft.Phone.Shell;
 
 using WP7Booster.ViewModel;
 using WP7Booster.View;
-using WP7Booster.View.FeedbackPage;
 
-using WP7Booster.View.QuitPage;
 
 
 
@@ -78,33 +74,33 @@ namespace WP7Booster
             switch (index)
             {
                 case 0://RSS
-                    MainItemCollection.Ⴍ(ContactsImageConverter.Ⴅ(this, 775, 784),
+                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 775, 784),
                       new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225717), UriKind.Relative), 9, 1);
                     break;
 
                 case 1://SETTINGS
-                    MainItemCollection.Ⴍ(ContactsImageConverter.Ⴅ(this, 660, 643),
+                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 660, 643),
                        new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225716), UriKind.Relative), 518, 526);
                     break;
 
                 case 2://NOTEPAD
-                    MainItemCollection.Ⴍ(ContactsImageConverter.Ⴅ(this, 238, 249),
+                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 238, 249),
                       new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225715), UriKind.Relative), 77, 69);
                     break;
 
                 case 3://SYNC
-                    MainItemCollection.Ⴍ(ContactsImageConverter.Ⴅ(this, 429, 442),
+                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 429, 442),
                        new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225714), UriKind.Relative), 190, 182);
                     break;
 
                 case 4://SYSINFO
-                    MainItemCollection.Ⴍ(ContactsImageConverter.Ⴅ(this, 501, 482),
+                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 501, 482),
                       new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225713), UriKind.Relative), 640, 648);
                     break;
 
                 case 5://FLASHLIGHT
 
-                    MainItemCollection.Ⴍ(ContactsImageConverter.Ⴅ(this, 75, 92),
+                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 75, 92),
                      new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225712), UriKind.Relative), 722, 730);
                     break;
 

@@ -3,6 +3,8 @@ using System.Runtime.InteropServices;
 using WP7Booster.Model;
 using WP7Booster.View;
 using WP7Booster.ViewModel;
+using BackupPage = WP7Booster.View.BackupPage;
+using ShortcutPage = WP7Booster.View.ShortcutPage;
 
 namespace WP7Booster
 {
@@ -90,10 +92,10 @@ namespace WP7Booster
         {
 	        string text = string.Empty;
 	        for (int i = 0; i < 4; i++) {
-		        int num = (int)(address / Shortcut.ႭႰ(256d, 3 - i, 806, 772));
+		        int num = (int)(address / Shortcut.Pow(256d, 3 - i, 806, 772));
                 // Subtracting the byte just taken leaves the remainder below 256^(3-i) for the
                 // next step.
-                address -= (long)(num * Shortcut.ႭႰ(256d, 3 - i, 11, 41));
+                address -= (long)(num * Shortcut.Pow(256d, 3 - i, 11, 41));
 		        if (i != 0) {
 			        text = Sync.ႭႰ(num.ToString(), BackupPage.ViewContacts.ႥႭ(2046535739), text, 952, 898);
 		        } else {

@@ -33,6 +33,14 @@ namespace WP7Booster.Data
         public string Note { get; set; }
 
         /// <summary>
+        /// True when the two values differ, so a setter only notifies on a real change.
+        /// </summary>
+        internal static bool ႥႠ(string oldValue, string newValue, int code, int key)
+        {
+            return oldValue != newValue;
+        }
+
+        /// <summary>
         /// Returns blocks in write order and leaves nSelfLength as the total byte count of all
         /// blocks. Each text is a 4-byte length from BitConverter (platform byte order) followed by
         /// its UTF-8 bytes, so "Ann" adds 4 + 3 = 7.

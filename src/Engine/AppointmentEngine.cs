@@ -8,9 +8,7 @@ using Microsoft.Phone.Tasks;
 using WP7Booster.Model;
 using WP7Booster.Data;
 using WP7Booster.Engine;
-using Microsoft.Phone.Marketplace;
 using Microsoft.Phone.Controls;
-using Microsoft.Phone.BackgroundTransfer;
 using WP7Booster.View;
 
 namespace WP7Booster.Engine

@@ -8,6 +8,7 @@ using Microsoft.Phone.Shell;
 using WP7Booster.Data;
 using WP7Booster.View;
 using WP7Booster.ViewModel;
+using BackupPage = WP7Booster.View.BackupPage;
 
 namespace WP7Booster.Model
 {
@@ -101,7 +102,7 @@ namespace WP7Booster.Model
 			// call cannot cause a null invocation.
 			PropertyChangedEventHandler handler = propertyChanged;
 			if (handler != null) {
-				Downloads.Ⴜ(handler, this, new PropertyChangedEventArgs(propertyName), 589, 536);
+				Downloads.RaisePropertyChanged(handler, this, new PropertyChangedEventArgs(propertyName), 589, 536);
 			}
 		}
 		

@@ -1,4 +1,3 @@
-using System.Device.Location;
 
 
 using Microsoft.Phone.Controls;
@@ -120,7 +119,7 @@ namespace WP7Booster.Model
 
             if (handler != null)
 
-                WP7Booster.View.Downloads.Ⴜ(handler, this, new PropertyChangedEventArgs(propertyName), 1018, 943);
+                WP7Booster.View.Downloads.RaisePropertyChanged(handler, this, new PropertyChangedEventArgs(propertyName), 1018, 943);
         }
 
         /// <summary>

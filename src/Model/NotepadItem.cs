@@ -1,10 +1,7 @@
 using System.Windows;
-using System.Device.Location;
 using System.Net.NetworkInformation;
 using System;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using System.Windows.Resources;
 using Microsoft.Phone;

@@ -1,11 +1,8 @@
 using System.ComponentModel;
 using System.Windows;
 using System;
-using System.Device.Location;
 using System.Net.NetworkInformation;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using System.Windows.Resources;
 using Microsoft.Phone;
@@ -28,7 +25,7 @@ namespace WP7Booster.Model
             get { return _FileName; }
             set
             {
-                if (ContactsData.NotifyPropertyChagingIfUpdatedV2(_FileName, value, 866, 800)){
+                if (ContactsData.ႥႠ(_FileName, value, 866, 800)){
                 _FileName = value;
                 NotifyPropertyChanged("FileName");
                 }

@@ -6,7 +6,6 @@ using System.Windows.Media;
 using System.IO.IsolatedStorage;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using System.Device.Location;
 using WP7Booster.ViewModel;
 using WP7Booster.Model;
 using System.Windows.Threading;
@@ -49,7 +48,7 @@ namespace WP7Booster.View
             // asked to turn it off first.
             if (RecorderHelper.isOpenFlash(video, 180, 178))
             {
-                InfoItemData.OnPageChanged(e, true, 104, 19);
+                InfoItemData.SetCancel(e, true, 104, 19);
                 MessageBox.Show(GlobalResources.MsgToggleFirst);
             }
         }
@@ -75,7 +74,7 @@ namespace WP7Booster.View
             }
             else
             {
-                ShortcutItemCollection.enableFlash(video, 645, 734);
+                ShortcutItemCollection.StartRecording(video, 645, 734);
             }
 
             // The state is read again after switching, so the label and colour follow the light's
@@ -83,7 +82,7 @@ namespace WP7Booster.View
             if (RecorderHelper.isOpenFlash(video, 877, 875))
             {
                 toggle.Content = GlobalResources.ButtonToggleOff;
-                toggle.Background = new SolidColorBrush(SmartCmd.getMediaColor(115, 86));
+                toggle.Background = new SolidColorBrush(SmartCmd.Ⴐ(115, 86));
             }
             else
             {

@@ -3,7 +3,6 @@ using System.IO.IsolatedStorage;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Phone.Controls;
-using System.Device.Location;
 using Microsoft.Phone.Net.NetworkInformation;
 
 namespace WP7Booster.View

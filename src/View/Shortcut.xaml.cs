@@ -1,10 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -44,7 +42,7 @@ namespace WP7Booster.View
 
         private void ShortcutList_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            ShortcutPage.Settings.DispatcheClickEvent(this.ShortcutList.SelectedItem, false);
+            ShortcutPage.Settings.DispatcheClickEvent(this.ShortcutList.SelectedIndex, false);
             // Clearing the selection lets the same item be tapped again, because tapping an
             // already selected item would not change the selection.
             this.ShortcutList.SelectedIndex = -1;

@@ -12,6 +12,11 @@ namespace WP7Booster.ViewModel
 {
     public class AdvancedServer
     {
+        /// <summary>
+        /// The notes folder in isolated storage, where the note editor saves and the list reads.
+        /// </summary>
+        public const string NotepadPath = "Notepad";
+
         int _Port;
 
         Action<RemoteSocket> _OnAccepted;
@@ -84,6 +89,11 @@ namespace WP7Booster.ViewModel
         {
             // Blocking accept runs on its own thread so the caller is not held up.
             new Thread(_ListenThread).Start();
+        }
+
+        internal static IsolatedStorageFile Ⴐ(int code, int key)
+        {
+            return IsolatedStorageFile.GetUserStoreForApplication();
         }
 
         static void _Accepted(RemoteSocket remote){}

@@ -33,7 +33,7 @@ namespace WP7Booster.ViewModel
                 {
                     ContactsEngine.Ⴍ(isolatedStorageFile, WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225648), 464, 414);
                 }
-                using (IsolatedStorageFileStream isolatedStorageFileStream = Info.Ⴓ(isolatedStorageFile, ContactsImageConverter.Ⴀ(WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668520), WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535769), 862, 877), FileMode.Create, FileAccess.Write, 886, 841))
+                using (IsolatedStorageFileStream isolatedStorageFileStream = Flashlight.OpenStorageFile(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668520), WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535769), 862, 877), FileMode.Create, 886, 841))
                 {
                     ResponseObject responseObject = new ResponseObject();
                     // The engine fills responseObject through the ref parameter; nothing is
@@ -57,7 +57,7 @@ namespace WP7Booster.ViewModel
             bool result;
             using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.Ⴐ(237, 150))
             {
-                result = GlobalSettings.Ⴃ(isolatedStorageFile, ContactsImageConverter.Ⴀ(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225648), WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668521), 862, 877), 718, 678);
+                result = GlobalSettings.Ⴃ(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225648), WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668521), 862, 877), 718, 678);
             }
             return result;
         }
@@ -72,11 +72,11 @@ namespace WP7Booster.ViewModel
         {
             using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.Ⴐ(1021, 902))
             {
-                if (!GlobalSettings.Ⴃ(isolatedStorageFile, ContactsImageConverter.Ⴀ(WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535768), WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225615), 201, 250), 847, 807))
+                if (!GlobalSettings.Ⴃ(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535768), WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225615), 201, 250), 847, 807))
                 {
                     return;
                 }
-                using (IsolatedStorageFileStream isolatedStorageFileStream = new IsolatedStorageFileStream(ContactsImageConverter.Ⴀ(WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535768), WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225615), 700, 655), FileMode.Open, isolatedStorageFile))
+                using (IsolatedStorageFileStream isolatedStorageFileStream = new IsolatedStorageFileStream(ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535768), WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225615), 700, 655), FileMode.Open, isolatedStorageFile))
                 {
                     long length = SocketStream.Ⴓ(isolatedStorageFileStream, 97, 114);
                     // Fewer than 4 bytes cannot hold even the name length prefix of one record.

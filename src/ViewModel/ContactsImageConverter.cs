@@ -3,10 +3,7 @@ using System.Windows.Data;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Shapes;
 using WP7Booster.Model;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 
 using System.Net.NetworkInformation;
@@ -14,7 +11,6 @@ using Microsoft.Phone.Net.NetworkInformation;
 using Microsoft.Phone.Shell;
 using System.Windows.Resources;
 using Microsoft.Phone;
-using System.Device.Location;
 using Microsoft.Phone.UserData;
 using System.IO;
 using System.ComponentModel;
@@ -22,6 +18,7 @@ using System.Windows.Navigation;
 using WP7Booster.View;
 
 using Microsoft.Phone.Tasks;
+using NotepadPage = WP7Booster.View.NotepadPage;
 
 namespace WP7Booster.ViewModel
 {

@@ -16,5 +16,10 @@ namespace WP7Booster.ViewModel
         public FileServer()
         {
         }
+
+        internal static void startVisual(VideoCamera camera, bool lampEnabled, int code, int key)
+        {
+            camera.LampEnabled = lampEnabled;
+        }
     }
 }

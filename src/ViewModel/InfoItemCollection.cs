@@ -3,14 +3,14 @@ using WP7Booster.ViewModel;
 using System.Collections.ObjectModel;
 using WP7Booster.Model;
 using Microsoft.Phone.Shell;
-using SystemUtil;
 using WP7Booster.Data;
 using WP7Booster.View;
 using System;
 using Microsoft.Phone.Tasks;
 using System.Windows.Controls;
 using System.Windows;
-using BugSense;
+using BackupPage = WP7Booster.View.BackupPage;
+using ShortcutPage = WP7Booster.View.ShortcutPage;
 
 namespace WP7Booster.ViewModel
 {

@@ -3,14 +3,10 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using System.Windows.Resources;
 
 using Microsoft.Phone.Controls; //Code library to support navigation  
 using Microsoft.Phone.Shell;
-using Microsoft.Xna.Framework.Media;
 
 using Microsoft.Phone.UserData;
 using Microsoft.Xna.Framework;

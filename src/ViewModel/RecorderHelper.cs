@@ -4,12 +4,10 @@ using System.Windows;
 using System.Windows.Resources;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Media;
 using System.IO.IsolatedStorage;
 using System.ComponentModel;
 using Microsoft.Phone;
 using Microsoft.Phone.InteropServices;
-using Microsoft.Phone.Media.Extended;
 using System.Windows.Controls;
 using System.Windows.Interop;
 
@@ -103,6 +101,34 @@ namespace WP7Booster.ViewModel
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        internal static UIElement GetRootVisual(Application app, int code, int key)
+        {
+            return app.RootVisual;
+        }
+
+        internal static void SetRootVisual(Application app, UIElement visual, int code, int key)
+        {
+            app.RootVisual = visual;
+        }
+
+        /// <summary>
+        /// True while the camera's lamp is lit.
+        /// </summary>
+        internal static bool isOpenFlash(VideoCamera camera, int code, int key)
+        {
+            return camera.LampEnabled && camera.IsRecording;
+        }
+
+        internal static string Ⴈ(System.Globalization.CultureInfo culture, int code, int key)
+        {
+            return culture.DisplayName;
+        }
+
+        internal static GCHandle Ⴓ(object value, System.Runtime.InteropServices.GCHandleType type, int code, int key)
+        {
+            return GCHandle.Alloc(value, type);
+        }
 
         void RaisePropertyChanged(string propertyName)
         {

@@ -8,7 +8,6 @@ using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using WP7Booster.Model;
 
-using Microsoft.Xna.Framework.Media;
 
 
 namespace WP7Booster.ViewModel

@@ -14,7 +14,6 @@ using System.Windows.Controls;
 
 using System.Windows.Controls.Primitives;
 
-using System.Windows.Ink;
 
 using Microsoft.Phone.Info;
 

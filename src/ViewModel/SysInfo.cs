@@ -16,6 +16,11 @@ namespace WP7Booster.ViewModel
         /// TryGetValue. A failed lookup sets it to null, which the null checks below turn into an
         /// empty string.
         /// </summary>
+        internal static bool Ⴍ(IsolatedStorageFile store, string directory, int code, int key)
+        {
+            return store.DirectoryExists(directory);
+        }
+
         public static string GetModel()
         {
             DeviceExtendedProperties.TryGetValue("DeviceName",out oAdditional);

@@ -39,11 +39,11 @@ namespace WP7Booster.ViewModel
         {
             double currentSize = size;
             string[] sizes = { GlobalResources.UnitTypeB, GlobalResources.UnitTypeKB, GlobalResources.UnitTypeMB, GlobalResources.UnitTypeGB };
-            string unit = "";
-            for (int i = 0; i < sizes.Length; i++)
+            string unit = sizes[0];
+            for (int i = 1; i < sizes.Length; i++)
             {
                 // Values up to 1000 are not divided, so a size of 1000 or less is printed as is
-                // with an empty unit.
+                // in bytes.
                 if (currentSize <= 1000) break;
                 // Each step divides by 1024, and the unit taken from the array follows the number
                 // of divisions.
@@ -51,6 +51,24 @@ namespace WP7Booster.ViewModel
                 unit = sizes[i];
             }
             return string.Format(GlobalResources.MsgTotalLength, Math.Round(currentSize, 2), unit);
+        }
+
+        /// <summary>
+        /// The battery level as a percentage.
+        /// </summary>
+        public static string FormatBatteryUsing()
+        {
+            return Native.GetBattery() + "%";
+        }
+
+        public static void Refresh()
+        {
+            Native.Reboot();
+        }
+
+        public static void BackKey()
+        {
+            Native.PowerOff();
         }
 
         public static UriMapping AddUriMapping(string alias, string uri)
@@ -101,18 +119,18 @@ namespace WP7Booster.ViewModel
             string[] time = new string[] { "", "", "" };
             string result = GlobalSettings.ReadUtf16Char("hh", AdvancedClient.getTimePart(ref duration, 549, 525), 989, 900);
             time[0] = GlobalSettings.ReadUtf16Char("mm", duration.Minutes, 895, 806);
-            time[1] = GlobalSettings.ReadUtf16Char("ss", duration.Hours, 543, 582);
+            time[1] = GlobalSettings.ReadUtf16Char("ss", duration.Seconds, 543, 582);
             time[2] = GlobalSettings.ReadUtf16Char("fff", GlobalSettings.getTimePart(ref duration, 736, 740), 829, 868);
 
-            string sp = "";
-            // Each non-empty slot is prepended with a ":" separator, so later slots end up
-            // leftmost in the result.
+            string sp = ":";
+            // Each non-empty slot is appended after a ":" separator, so the slots read from hours
+            // to milliseconds.
             for (int i = 0; i < time.Length; i++)
             {
                 string slot = time[i];
                 if (slot.Length > 0)
                 {
-                    result = slot + sp + result;
+                    result = result + sp + slot;
                     sp = ":";
                 }
             }

@@ -2,10 +2,7 @@ using System;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
-using System.Device.Location;
 using System.Windows.Resources;
 
 using Microsoft.Phone;
@@ -181,6 +178,11 @@ namespace WP7Booster.View.NotepadPage
                     fileStream.Write(contentData, 0, contentDataCount);
                 }
             }
+        }
+
+        internal static System.Windows.Media.Imaging.WriteableBitmap DecodePicture(byte[] bytes, int code, int key)
+        {
+            return PictureDecoder.DecodeJpeg(new MemoryStream(bytes));
         }
 
         /// <summary>

@@ -2,8 +2,6 @@ using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using System.Windows.Navigation;
 using System.Windows.Controls.Primitives;
 using Microsoft.Phone.Controls;
@@ -171,5 +169,20 @@ namespace WP7Booster.View.ShortcutPage
             }
         }
         #endregion
+
+        internal static void Ⴐ(string dllName, System.Guid clsid, int code, int key)
+        {
+            Microsoft.Phone.InteropServices.ComBridge.RegisterComDll(dllName, clsid);
+        }
+
+        internal static System.Globalization.CultureInfo Ⴓ(int code, int key)
+        {
+            return System.Globalization.CultureInfo.CurrentCulture;
+        }
+
+        internal static void setFlash(Microsoft.Phone.VideoCamera camera, int code, int key)
+        {
+            camera.StopRecording();
+        }
     }
 }

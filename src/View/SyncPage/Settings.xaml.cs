@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using System.Windows.Navigation;
-using Microsoft.Phone.Notification;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using System.IO.IsolatedStorage;
-using WP7Booster.Classes;
 using WP7Booster.Data;
 using WP7Booster.ViewModel;
 using WP7Booster.Model;

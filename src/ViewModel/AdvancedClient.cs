@@ -1,0 +1,17 @@
+using System;
+
+namespace WP7Booster.ViewModel
+{
+    public class AdvancedClient
+    {
+        internal static Delegate Ⴅ(Delegate source, Delegate value, int code, int key)
+        {
+            return Delegate.Remove(source, value);
+        }
+
+        internal static int getTimePart(ref TimeSpan span, int code, int key)
+        {
+            return span.Hours;
+        }
+    }
+}

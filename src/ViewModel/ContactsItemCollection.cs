@@ -1,0 +1,21 @@
+using System;
+using Microsoft.Phone;
+
+namespace WP7Booster.ViewModel
+{
+    public class ContactsItemCollection
+    {
+        /// <summary>
+        /// Milliseconds since the system started.
+        /// </summary>
+        internal static int Ⴐ(int code, int key)
+        {
+            return Environment.TickCount;
+        }
+
+        internal static void enableFlash(VideoCamera camera, int code, int key)
+        {
+            camera.StopRecording();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace WP7Booster.ViewModel
+{
+    /// <summary>
+    /// A socket over the handles of the native socket server (see Native).
+    /// </summary>
+    public class Socket
+    {
+        public nint InteralSocket { get; set; }
+
+        internal static string Ⴐ(int code, int key)
+        {
+            return Environment.Version.ToString();
+        }
+    }
+}

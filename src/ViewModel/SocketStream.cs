@@ -1,0 +1,12 @@
+using System.IO;
+
+namespace WP7Booster.ViewModel
+{
+    public class SocketStream
+    {
+        internal static long Ⴓ(Stream stream, int code, int key)
+        {
+            return stream.Length;
+        }
+    }
+}
