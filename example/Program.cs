@@ -71,7 +71,6 @@ namespace WP7Booster.Example
                         Console.WriteLine("unknown command: {0}", command);
                         return true;
                 }
-                Deployment.Current.Dispatcher.Run(TimeSpan.Zero);
             }
             catch (Exception e)
             {

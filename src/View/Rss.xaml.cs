@@ -80,7 +80,7 @@ namespace WP7Booster.View
             // check skips that second call.
             if (SelectedData != null)
             {
-                NavigationService.Navigate(new Uri(string.Format("/View/RssPage/Browser.xaml?url={0}", SelectedData.Url), UriKind.Relative));
+                NavigationService.Navigate(new Uri(string.Format("/View/RssPage/WebBrowser.xaml?source={0}", Uri.EscapeDataString(SelectedData.Url)), UriKind.Relative));
             }
             ((Selector)RssList).SelectedItem = null;
           

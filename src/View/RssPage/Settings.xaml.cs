@@ -42,7 +42,7 @@ namespace WP7Booster.View.RssPage
                 return;
             }
             _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri(@"/WinPhoneGarterex;component/RssPages/Settings.xaml", System.UriKind.Relative));
+            System.Windows.Application.LoadComponent(this, new System.Uri(@"/WP7Booster;component/View/RssPage/Settings.xaml", System.UriKind.Relative));
             this.LayoutRoot = ((System.Windows.Controls.Grid)(base.FindName("LayoutRoot")));
             this.TitlePanel = ((System.Windows.Controls.StackPanel)(base.FindName("TitlePanel")));
             this.SettingsHeader = ((System.Windows.Controls.TextBlock)(base.FindName("SettingsHeader")));
