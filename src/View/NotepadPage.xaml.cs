@@ -67,13 +67,13 @@ namespace WP7Booster.View
         void NewButton_Click(object sender, System.EventArgs e)
         {
             // Both query values are set to 0 here, while Edit passes only the real file name.
-            NavigationService.Navigate(new Uri("/View/NotepadEditPage.xaml?FileName=0&FileTitle=0", UriKind.Relative));
+            NavigationService.Navigate(new Uri("/View/NotepadPage/Editor.xaml?pid=0&FileTitle=0", UriKind.Relative));
         }
 
         void EditButton_Click(object sender, System.EventArgs e)
         {
             if (m_FileTitle != null && m_FileName != null)
-                NavigationService.Navigate(new Uri("/View/NotepadEditPage.xaml?FileName=" + m_FileName, UriKind.Relative));
+                NavigationService.Navigate(new Uri("/View/NotepadPage/Editor.xaml?pid=" + m_FileName, UriKind.Relative));
         }
 
         void CancelButton_Click(object sender, System.EventArgs e)
@@ -88,11 +88,11 @@ namespace WP7Booster.View
                 {
                     using (IsolatedStorageFile file = IsolatedStorageFile.GetUserStoreForApplication())
                     {
-                        if (file.FileExists(AdvancedServer.NotepadPath + @"\" + m_FileName))
+                        if (file.FileExists(AdvancedServer.NotepadPath + "/" + m_FileName))
                         {
                             // The file is checked and deleted by building the same
                             // folder-plus-name path in two ways; both must point to the same file.
-                            file.DeleteFile(Path.Combine(AdvancedServer.NotepadPath + @"\", m_FileName));
+                            file.DeleteFile(Path.Combine(AdvancedServer.NotepadPath + "/", m_FileName));
 
                             // The list is rebuilt only when a file was actually deleted.
                             InitData();
@@ -139,11 +139,11 @@ namespace WP7Booster.View
                 // AdvancedServer.NotepadPath; both must name the same folder or the listing may
                 // fail.
                 if (!file.DirectoryExists(_notepadPath))
-                    file.CreateDirectory(AdvancedServer.NotepadPath + @"\");
+                    file.CreateDirectory(AdvancedServer.NotepadPath + "/");
 
                 // Every file in the folder is read as a note, so any other file placed there must
                 // follow the same layout.
-                string[] profileFileNames = file.GetFileNames(_notepadPath + @"\*");
+                string[] profileFileNames = file.GetFileNames(_notepadPath + "/*");
 
                 foreach (string profileFileName in profileFileNames)
                     notepadItemCollection.Add(LoadNotepad(Path.GetFileName(profileFileName)));
@@ -164,7 +164,7 @@ namespace WP7Booster.View
 
             using (IsolatedStorageFile file = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                using (IsolatedStorageFileStream isfs = new IsolatedStorageFileStream(AdvancedServer.NotepadPath + @"\" + fileName, System.IO.FileMode.Open, file))
+                using (IsolatedStorageFileStream isfs = new IsolatedStorageFileStream(AdvancedServer.NotepadPath + "/" + fileName, System.IO.FileMode.Open, file))
                 {
                     long fileOffset = 0;
 

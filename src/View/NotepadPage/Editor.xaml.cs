@@ -84,7 +84,7 @@ namespace WP7Booster.View.NotepadPage
                 {
                     // The query value is taken as a bare file name and joined to the notes folder,
                     // so it must not itself start with a slash.
-                    _curFilename = String.Concat(@"/Recorder/Notepad/Inf/", FromPageFileNam);
+                    _curFilename = String.Concat(ViewModel.AdvancedServer.NotepadPath + "/", FromPageFileNam);
                     ReadRecText(_curFilename);
                 }
             }
@@ -141,16 +141,16 @@ namespace WP7Booster.View.NotepadPage
 
             using (IsolatedStorageFile isf = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                if (!isf.DirectoryExists(@"/Recorder/Notepad/Inf"))
+                if (!isf.DirectoryExists(ViewModel.AdvancedServer.NotepadPath))
                 {
-                    isf.CreateDirectory(@"/Recorder/Notepad/Inf");
+                    isf.CreateDirectory(ViewModel.AdvancedServer.NotepadPath);
                 }
                 // A note with no existing file gets a new name from the current time, e.g.
                 // "Note20240101093005"; two new notes saved in the same second share one name.
                 if (!isf.FileExists(_curFilename))
                 {
                     DateTime createTime = DateTime.Now;
-                    _curFilename = String.Concat(@"/Recorder/Notepad/Inf/", String.Concat("Note", createTime.ToString("yyyyMMddHHmmss")));
+                    _curFilename = String.Concat(ViewModel.AdvancedServer.NotepadPath + "/", String.Concat("Note", createTime.ToString("yyyyMMddHHmmss")));
                 }
 
                 // CreateFile replaces any existing file, so each save rewrites the whole note.
@@ -158,7 +158,7 @@ namespace WP7Booster.View.NotepadPage
                 {
                     int curPos = 0;
 
-                    DateTime saveTime = DateTime.Now;
+                    DateTime saveTime = DateTime.UtcNow;
                     long dateTicks = saveTime.Ticks;
                     byte[] titleData = Encoding.UTF8.GetBytes(_firstLine);
                     // Counts are UTF-8 byte lengths, not character counts, and go out in the
