@@ -44,7 +44,7 @@ namespace WP7Booster.View
 
         private void AddDefaultRingtone()
         {
-            AddMp3WMAxx("audio/mpeg");
+            AddMp3WMAxx("Sample.wav");
         }
 
         private void InitializeAppBar()
@@ -182,15 +182,15 @@ namespace WP7Booster.View
 
                 // GetFileNames returns bare names, so the folder prefix is added back before each
                 // item is bound.
-                string[] wav = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "wav");
+                string[] wav = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "*.wav");
                 foreach (var s in wav)
                     data.Add(BindItem(GlobalResources.PathRingtonesDownload + s));
 
-                string[] mp3 = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "mp3");
+                string[] mp3 = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "*.mp3");
                 foreach (var s in mp3)
                     data.Add(BindItem(GlobalResources.PathRingtonesDownload + s));
 
-                string[] pmp = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "wma");
+                string[] pmp = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "*.wma");
                 foreach (var s in pmp)
                     data.Add(BindItem(System.IO.Path.Combine(GlobalResources.PathRingtonesDownload, s)));
             }
@@ -246,8 +246,9 @@ namespace WP7Booster.View
                         media.Stop();
 
                     saveRingTask = new SaveRingtoneTask();
-                    // The stored file name is appended to the app's local Ringtones folder URI.
-                    saveRingTask.Source = new Uri("ms-appdata:///Local/Ringtones/" + message);
+                    // The stored path, which starts with the Ringtones folder, is appended to the
+                    // app's local folder URI.
+                    saveRingTask.Source = new Uri("ms-appdata:///Local/" + message);
                     saveRingTask.DisplayName = context;
                     saveRingTask.IsShareable = true;
 
