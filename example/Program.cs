@@ -51,6 +51,10 @@ namespace WP7Booster.Example
                         list.SelectedIndex = int.Parse(words[2]);
                         list.RaiseMouseLeftButtonUp();
                         break;
+                    case "hold":
+                        ListBox held = (ListBox)page.FindName(words[1]);
+                        held.RaiseHold(new FrameworkElement { DataContext = held.ItemsSource.Cast<object>().ElementAt(int.Parse(words[2])) });
+                        break;
                     case "type":
                         ((TextBox)page.FindName(words[1])).Text = words.Length > 2 ? words[2] : string.Empty;
                         break;

@@ -135,15 +135,6 @@ namespace System.Windows.Controls
 
     public class SelectionChangedEventArgs : RoutedEventArgs
     {
-        public SelectionChangedEventArgs(IList removedItems, IList addedItems)
-        {
-            RemovedItems = removedItems;
-            AddedItems = addedItems;
-        }
-
-        public IList AddedItems { get; private set; }
-
-        public IList RemovedItems { get; private set; }
     }
 
     public class ListBox : Selector
@@ -153,8 +144,6 @@ namespace System.Windows.Controls
     public class MediaElement : FrameworkElement
     {
         private bool hasSource;
-
-        public bool AutoPlay { get; set; }
 
         public MediaElementState CurrentState { get; private set; }
 
@@ -336,12 +325,11 @@ namespace System.Windows.Controls.Primitives
             {
                 return;
             }
-            object removed = selectedItem;
             selectedIndex = index;
             selectedItem = item;
             if (SelectionChanged != null)
             {
-                SelectionChanged(this, new SelectionChangedEventArgs(removed == null ? new object[0] : new[] { removed }, item == null ? new object[0] : new[] { item }));
+                SelectionChanged(this, new SelectionChangedEventArgs { OriginalSource = this });
             }
         }
     }

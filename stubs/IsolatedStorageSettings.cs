@@ -55,26 +55,15 @@ namespace System.IO.IsolatedStorage
                 {
                     return;
                 }
-                foreach (string line in ReadLines(store))
+                using (StreamReader reader = new StreamReader(store.OpenFile(FileName, FileMode.Open)))
                 {
-                    string[] pair = line.Split('=');
-                    values[Uri.UnescapeDataString(pair[0])] = Uri.UnescapeDataString(pair[1]);
+                    foreach (string line in reader.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        string[] pair = line.Trim().Split('=');
+                        values[Uri.UnescapeDataString(pair[0])] = Uri.UnescapeDataString(pair[1]);
+                    }
                 }
             }
-        }
-
-        private static List<string> ReadLines(IsolatedStorageFile store)
-        {
-            List<string> lines = new List<string>();
-            using (StreamReader reader = new StreamReader(store.OpenFile(FileName, FileMode.Open)))
-            {
-                string line;
-                while ((line = reader.ReadLine()) != null)
-                {
-                    lines.Add(line);
-                }
-            }
-            return lines;
         }
     }
 }

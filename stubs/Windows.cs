@@ -47,6 +47,17 @@ namespace System.Windows
 
         public event Input.MouseButtonEventHandler MouseLeftButtonUp;
 
+        public event EventHandler<Input.GestureEventArgs> Hold;
+
+        /// <summary>For the host: a tap-and-hold on the element, or on the part of it that shows the item.</summary>
+        public void RaiseHold(object originalSource)
+        {
+            if (Hold != null)
+            {
+                Hold(this, new Input.GestureEventArgs { OriginalSource = originalSource });
+            }
+        }
+
         /// <summary>For the host: the finger lifts off the element.</summary>
         public void RaiseMouseLeftButtonUp()
         {
@@ -107,8 +118,6 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public Exception ExceptionObject { get; set; }
-        public bool Handled { get; set; }
     }
 
     public class Application
@@ -412,8 +421,6 @@ namespace System.Windows.Navigation
         public Uri Uri { get; private set; }
 
         public Exception Exception { get; private set; }
-
-        public bool Handled { get; set; }
     }
 
     public delegate void NavigationFailedEventHandler(object sender, NavigationFailedEventArgs e);

@@ -11,6 +11,7 @@ namespace WP7Booster.Tests
         [Fact]
         public void LampGoesOnRefusesBackThenGoesOff()
         {
+            Phone.Open<MainPage>("/MainPage.xaml");
             Phone.App.RootFrame.Navigate(new Uri("/View/Flashlight.xaml", UriKind.Relative));
             Flashlight page = Assert.IsType<Flashlight>(Phone.App.RootFrame.Content);
             Button toggle = (Button)page.FindName("toggle");

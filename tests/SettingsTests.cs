@@ -12,6 +12,7 @@ namespace WP7Booster.Tests
         [Fact]
         public void HostNameIsSavedAndShownAgain()
         {
+            Phone.Open<MainPage>("/MainPage.xaml");
             SyncSettings page = Phone.Open<SyncSettings>("/View/SyncPage/Settings.xaml");
             ((TextBox)page.FindName("txtHostname")).Text = "desktop-pc";
             ((Button)page.FindName("RectDone")).PerformClick();
