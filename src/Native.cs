@@ -81,9 +81,9 @@ namespace WP7Booster
 	        int accLen = 16;
 	        int result = server.SocketAccept(socket, out client, out sin, ref accLen);
 	        if (result == 0) {
-		        address = FormatAddress(sin.sin_addr.S_addr);
-		        // sin_port is copied as stored, with no byte-order conversion.
-		        port = sin.sin_port;
+		        // The address and port come in network byte order and are turned to the host's.
+		        address = FormatAddress((uint)System.Net.IPAddress.NetworkToHostOrder((int)sin.sin_addr.S_addr));
+		        port = (ushort)System.Net.IPAddress.NetworkToHostOrder((short)sin.sin_port);
 	        }
 	        return result;
         }

@@ -143,7 +143,7 @@ namespace System.Windows.Controls
 
     public class MediaElement : FrameworkElement
     {
-        private bool hasSource;
+        private Stream source;
 
         public MediaElementState CurrentState { get; private set; }
 
@@ -151,15 +151,18 @@ namespace System.Windows.Controls
 
         public void SetSource(Stream stream)
         {
-            hasSource = stream != null;
+            source = stream;
             SetState(MediaElementState.Stopped);
         }
 
+        /// <summary>Plays on the speaker, which is not here: the sound is read in the background.</summary>
         public void Play()
         {
-            if (hasSource)
+            if (source != null)
             {
                 SetState(MediaElementState.Playing);
+                Stream playing = source;
+                Deployment.Current.Dispatcher.BeginInvoke(() => playing.CopyTo(Stream.Null));
             }
         }
 

@@ -3,7 +3,6 @@
 // (none here), pinned handles and the COM bridge, and the microphone (Microsoft.Xna.Framework.Audio),
 // which plays a 16-bit mono WAV file named by PHONE_MICROPHONE, silence without it.
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows;
@@ -71,7 +70,8 @@ namespace Microsoft.Phone
             VideoCamera video = camera as VideoCamera;
             if (video != null)
             {
-                video.RaiseInitialized();
+                // The camera starts up in the background and reports when it is ready.
+                Deployment.Current.Dispatcher.BeginInvoke(video.RaiseInitialized);
             }
         }
     }
@@ -135,8 +135,8 @@ namespace Microsoft.Phone.Info
                 case "DeviceHardwareVersion":
                     propertyValue = Environment.OSVersion.VersionString;
                     return true;
-                case "ApplicationPeakMemoryUsage":
-                    propertyValue = Process.GetCurrentProcess().PeakWorkingSet64;
+                case "DeviceTotalMemory":
+                    propertyValue = GC.GetGCMemoryInfo().TotalAvailableMemoryBytes;
                     return true;
                 default:
                     propertyValue = null;

@@ -33,5 +33,15 @@ namespace WP7Booster.Tests
             Phone.App.RootFrame.PressBackKey();
             Assert.NotSame(page, Phone.App.RootFrame.Content);
         }
+
+        [Fact]
+        public void PageLeftBeforeTheCameraIsReady()
+        {
+            Phone.Open<MainPage>("/MainPage.xaml");
+            Phone.App.RootFrame.Navigate(new Uri("/View/Flashlight.xaml", UriKind.Relative));
+            Phone.App.RootFrame.PressBackKey();
+            Phone.RunUi(0);
+            Assert.IsType<MainPage>(Phone.App.RootFrame.Content);
+        }
     }
 }

@@ -23,6 +23,12 @@ namespace WP7Booster.Tests
         }
 
         [Fact]
+        public void TotalMemoryIsTheDevices()
+        {
+            Assert.Equal(Utility.FormatLength(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes), SysInfo.GetTotalMemory());
+        }
+
+        [Fact]
         public void FormatDatetimeReadsHoursToMilliseconds()
         {
             Assert.Equal("01:02:03:456", Utility.FormatDatetime(new TimeSpan(0, 1, 2, 3, 456)));

@@ -69,13 +69,29 @@ namespace WP7Booster.Tests
             Assert.Empty(IsolatedStorageFile.GetUserStoreForApplication().GetFileNames("Notepad/*"));
         }
 
-        private void Save(string title, string text)
+        [Fact]
+        public void CancelDiscardsTheEdits()
+        {
+            Save("Groceries", "Eggs", 1);
+            Assert.Empty(Notes());
+        }
+
+        [Fact]
+        public void EditorOpenedWithoutANoteNameSavesANewOne()
+        {
+            Editor editor = Phone.Open<Editor>("/View/NotepadPage/Editor.xaml");
+            ((TextBox)editor.FindName("TextContent")).Text = "Eggs";
+            Press(editor, 0);
+            Assert.Single(Notes());
+        }
+
+        private void Save(string title, string text, int button = 0)
         {
             Press(list, 0);
             Editor editor = Assert.IsType<Editor>(Phone.App.RootFrame.Content);
             ((TextBox)editor.FindName("TextTitle")).Text = title;
             ((TextBox)editor.FindName("TextContent")).Text = text;
-            Press(editor, 0);
+            Press(editor, button);
             Assert.Same(list, Phone.App.RootFrame.Content);
         }
 

@@ -44,6 +44,7 @@ namespace WP7Booster.Tests
             music.SelectedIndex = 0;
 
             Press(1);
+            Phone.RunUi(0);
             Assert.Equal(GlobalResources.ButtonStop, Button(1).Text);
             Press(1);
             Assert.Equal(GlobalResources.ButtonPlay, Button(1).Text);

@@ -64,6 +64,19 @@ namespace WP7Booster.Tests
             ((ApplicationBarIconButton)page.ApplicationBar.Buttons[0]).PerformClick();
             Phone.RunUi(1000);
             Assert.Equal(new[] { "Third" }, Titles(list));
+            Assert.Equal(System.Windows.Visibility.Collapsed, ((ProgressBar)page.FindName("Img")).Visibility);
+        }
+
+        [Fact]
+        public void EntryWithoutTitleOrLinkIsListedAndNotOpened()
+        {
+            feed = Feed("First").Replace("</channel>", "<item><description>d</description></item></channel>");
+            Rss page = Phone.Open<Rss>("/View/Rss.xaml");
+            ListBox list = (ListBox)page.FindName("RssList");
+            Assert.Equal(new[] { "First", string.Empty }, Titles(WaitForItems(list, 2)));
+
+            list.SelectedIndex = 1;
+            Assert.Same(page, Phone.App.RootFrame.Content);
         }
 
         private static ListBox WaitForItems(ListBox list, int count)

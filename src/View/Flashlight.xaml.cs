@@ -55,9 +55,12 @@ namespace WP7Booster.View
 
         private void video_Initialized(object sender, EventArgs e)
         {
-            // Unsubscribing first makes the handler run at most once for each camera instance.
-            video.Initialized -= video_Initialized;
-            FileServer.startVisual(video, true, 272, 284);
+            // The camera that reports is the sender: the page may have been left, and the field
+            // cleared, before it got ready. Unsubscribing first makes the handler run at most once
+            // for each camera instance.
+            Microsoft.Phone.VideoCamera camera = (Microsoft.Phone.VideoCamera)sender;
+            camera.Initialized -= video_Initialized;
+            FileServer.startVisual(camera, true, 272, 284);
             // Initialized may arrive off the UI thread, so the button is enabled through a
             // dispatched delegate.
             ShortcutItemData.showMessage(this, 387, 441).BeginInvoke(delegate

@@ -220,13 +220,13 @@ namespace WP7Booster.View
                     if (!isolatedServer.FileExists(message))
                         return;
 
-                    using (IsolatedStorageFileStream stream = isolatedServer.OpenFile(message, FileMode.Open, FileAccess.Read))
-                    {
-                        // The source must be set before Play; AutoPlay is off, so nothing starts
-                        // without the explicit call.
-                        media.SetSource(stream);
-                        media.Play();
-                    }
+                    // The stream is not closed here: the media element goes on reading it while
+                    // the tone plays.
+                    IsolatedStorageFileStream stream = isolatedServer.OpenFile(message, FileMode.Open, FileAccess.Read);
+                    // The source must be set before Play; AutoPlay is off, so nothing starts
+                    // without the explicit call.
+                    media.SetSource(stream);
+                    media.Play();
                 }
             }
         }

@@ -20,6 +20,8 @@ namespace WP7Booster.View
 {
     public partial class Rss : PhoneApplicationPage
     {
+        private WebClient web;
+
         #region Constructor
         public Rss()
         {
@@ -53,8 +55,8 @@ namespace WP7Booster.View
         private void abRefresh_Click(object sender, EventArgs e)
 
         {
-            // Each refresh starts a new WebClient request. A slower earlier response can still
-            // arrive later and replace the list.
+            // Each refresh starts a new WebClient request. Only the newest one's response is
+            // shown; a slower earlier one that arrives later is dropped.
             LoadData();
         }
         #endregion
@@ -62,11 +64,11 @@ namespace WP7Booster.View
         #region Data Handling
         private void LoadData()
         {
-            // The bar is shown on each load and hidden only on the success path inside the
-            // dispatcher callback.
+            // The bar is shown on each load and hidden through the dispatcher when the response
+            // is listed or fails.
             Img.IsIndeterminate = true;
             Img.Visibility = Visibility.Visible;
-            WebClient web = new WebClient();
+            web = new WebClient();
             web.OpenReadCompleted += new OpenReadCompletedEventHandler(RssList_OpenReadCompleted);
             web.OpenReadAsync(new Uri("http://www.xda-developers.com/feed/"));
         }
@@ -77,8 +79,8 @@ namespace WP7Booster.View
         {
            RssItem SelectedData = (RssItem)RssList.SelectedItem;
             // Clearing SelectedItem below raises SelectionChanged again with a null item, and this
-            // check skips that second call.
-            if (SelectedData != null)
+            // check skips that second call, as well as an entry without a link.
+            if (SelectedData != null && SelectedData.Url != null)
             {
                 NavigationService.Navigate(new Uri(string.Format("/View/RssPage/WebBrowser.xaml?source={0}", Uri.EscapeDataString(SelectedData.Url)), UriKind.Relative));
             }
@@ -91,8 +93,8 @@ namespace WP7Booster.View
 
 
         /// <summary>
-        /// On any error the method just returns or swallows the exception, so the previous list
-        /// stays bound.
+        /// On any error the method hides the bar and returns or swallows the exception, so the
+        /// previous list stays bound.
         /// </summary>
         private void RssList_OpenReadCompleted(object sender,
         OpenReadCompletedEventArgs e)
@@ -101,14 +103,19 @@ namespace WP7Booster.View
             XmlReader reader;
             SyndicationFeed feed;
 
+            if (sender != web)
+                return;
             try
             {
                 if (e.Error != null)
+                {
+                    Deployment.Current.Dispatcher.BeginInvoke(() => { Img.Visibility = Visibility.Collapsed; Img.IsIndeterminate = false; });
                     return;
+                }
 
-                stream = e.Result;
-                reader = XmlReader.Create(stream);
-                feed = SyndicationFeed.Load(reader);
+                using (stream = e.Result)
+                using (reader = XmlReader.Create(stream))
+                    feed = SyndicationFeed.Load(reader);
                 // The numbering counter is captured by the query. It advances only when the list
                 // enumerates it, so each enumeration keeps counting from where it stopped.
                 int i = 1;
@@ -119,10 +126,10 @@ namespace WP7Booster.View
                 var q = from item in feed.Items
                         select new RssItem
                         {
-                            Title = item.Title.Text,
+                            Title = item.Title != null ? item.Title.Text : string.Empty,
                             ID = (i++).ToString(),
                             Datestamp = DateTime.Parse(item.PublishDate.ToString()),
-                            Url = item.Links.FirstOrDefault().Uri.ToString()
+                            Url = item.Links.Select(link => link.Uri.ToString()).FirstOrDefault()
                         };
 
 #endregion
@@ -140,7 +147,7 @@ namespace WP7Booster.View
                    
                 });
             }
-            catch (Exception) { }
+            catch (Exception) { Deployment.Current.Dispatcher.BeginInvoke(() => { Img.Visibility = Visibility.Collapsed; Img.IsIndeterminate = false; }); }
         }
         #endregion
     }

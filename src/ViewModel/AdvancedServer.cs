@@ -102,14 +102,18 @@ namespace WP7Booster.ViewModel
         void _ListenThread()
         {
             nint socket; 
-            // A failed listener creation returns silently; the Error event is not raised here.
+            // A failed listener creation raises the Error event and ends the thread.
             if (SocketsHelper.CreateTcpListener(_Port, out socket) != 0)
+            {
+                _OnError("listen failed");
                 return;
+            }
 
             nint remoteSocket;
             string ipAddress;
             int port;
-            // The loop ends on the first failed accept, after which nothing is listening any more.
+            // The loop ends on the first failed accept; the listening socket is then closed and the
+            // Error event raised.
             while (SocketsHelper.AcceptTcp(socket, out remoteSocket, out ipAddress, out port) == 0)
             {
                 // Copied into a fresh local each iteration so every thread wraps its own socket
@@ -119,6 +123,8 @@ namespace WP7Booster.ViewModel
                 // accepts.
                 new Thread(() => _OnAccepted(new RemoteSocket(accepted))).Start();
             }
+            Native.Close(socket);
+            _OnError("accept failed");
         }
     }
 

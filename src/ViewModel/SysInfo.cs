@@ -68,7 +68,7 @@ namespace WP7Booster.ViewModel
         {
             // If the lookup fails, oAdditional is null and Convert.ToInt64 yields 0, so this shows
             // a zero length rather than throwing.
-            DeviceExtendedProperties.TryGetValue("ApplicationPeakMemoryUsage", out oAdditional);
+            DeviceExtendedProperties.TryGetValue("DeviceTotalMemory", out oAdditional);
          
             long l = Convert.ToInt64(oAdditional);
 

@@ -16,7 +16,7 @@ namespace WP7Booster.View.NotepadPage
 {
     /// <summary>
     /// Note editor page; opens a stored note named by the "pid" query value and writes it back on
-    /// save or on leaving the page.
+    /// save or on leaving the page, except through cancel.
     /// </summary>
     public class Editor : PhoneApplicationPage
     {
@@ -32,6 +32,7 @@ namespace WP7Booster.View.NotepadPage
         private Boolean _contentLoaded;
         private string _curFilename;
         private string _firstLine;
+        private bool _cancelled;
 
         public void InitializeComponent()
         {
@@ -94,9 +95,11 @@ namespace WP7Booster.View.NotepadPage
         // 離開頁
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
         {
-            // Leaving the page saves too, so Save followed by GoBack writes the note twice; both
-            // writes go to the same file because the first sets _curFilename.
-            SaveRec();
+            // Leaving the page saves too, unless Cancel was pressed. So Save followed by GoBack
+            // writes the note twice; both writes go to the same file because the first sets
+            // _curFilename.
+            if (!_cancelled)
+                SaveRec();
             base.OnNavigatedFrom(e);
         }
 
@@ -108,8 +111,8 @@ namespace WP7Booster.View.NotepadPage
 
         void appBarCancelButton_Click(object sender, EventArgs e)
         {
-            // Cancel still leaves the page through OnNavigatedFrom, which saves the edited text as
-            // well.
+            // Leaving through Cancel discards the edits: OnNavigatedFrom does not save them.
+            _cancelled = true;
             NavigationService.GoBack();
         }
 
@@ -147,7 +150,7 @@ namespace WP7Booster.View.NotepadPage
                 }
                 // A note with no existing file gets a new name from the current time, e.g.
                 // "Note20240101093005"; two new notes saved in the same second share one name.
-                if (!isf.FileExists(_curFilename))
+                if (_curFilename == null || !isf.FileExists(_curFilename))
                 {
                     DateTime createTime = DateTime.Now;
                     _curFilename = String.Concat(ViewModel.AdvancedServer.NotepadPath + "/", String.Concat("Note", createTime.ToString("yyyyMMddHHmmss")));
