@@ -110,12 +110,7 @@ namespace WP7Booster.Engine
         private static byte[] ReadAll(Stream stream)
         {
             MemoryStream bytes = new MemoryStream();
-            byte[] buffer = new byte[4096];
-            int count;
-            while ((count = Ⴐ(stream, buffer, 0, buffer.Length, 0, 0)) > 0)
-            {
-                bytes.Write(buffer, 0, count);
-            }
+            stream.CopyTo(bytes);
             return bytes.ToArray();
         }
 
