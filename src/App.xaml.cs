@@ -79,7 +79,7 @@ namespace WP7Booster
             }
             RootFrame = new PhoneApplicationFrame();
             ContactsItemData.AddNavigatedHandler(RootFrame, new NavigatedEventHandler(CompleteInitializePhoneApplication), 934, 908);
-            MainItemCollection.Ⴈ(RootFrame, new NavigationFailedEventHandler(RootFrame_NavigationFailed), 446, 407);
+            MainItemCollection.AddNavigationFailedHandler(RootFrame, new NavigationFailedEventHandler(RootFrame_NavigationFailed), 446, 407);
             phoneApplicationInitialized = true;
         }
 

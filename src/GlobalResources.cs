@@ -342,12 +342,12 @@ namespace WP7Booster
             get { return ResourceManager.GetString("UnitTypeMB"); }
         }
 
-        internal static int Ⴃ(byte[] bytes, int index, int code, int key)
+        internal static int ToInt32(byte[] bytes, int index, int code, int key)
         {
             return BitConverter.ToInt32(bytes, index);
         }
 
-        internal static string ႥႥ(Encoding encoding, byte[] bytes, int index, int count, int code, int key)
+        internal static string GetString(Encoding encoding, byte[] bytes, int index, int count, int code, int key)
         {
             return encoding.GetString(bytes, index, count);
         }

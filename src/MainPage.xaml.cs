@@ -74,33 +74,33 @@ namespace WP7Booster
             switch (index)
             {
                 case 0://RSS
-                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 775, 784),
+                    MainItemCollection.Navigate(ContactsImageConverter.GetNavigationService(this, 775, 784),
                       new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225717), UriKind.Relative), 9, 1);
                     break;
 
                 case 1://SETTINGS
-                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 660, 643),
+                    MainItemCollection.Navigate(ContactsImageConverter.GetNavigationService(this, 660, 643),
                        new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225716), UriKind.Relative), 518, 526);
                     break;
 
                 case 2://NOTEPAD
-                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 238, 249),
+                    MainItemCollection.Navigate(ContactsImageConverter.GetNavigationService(this, 238, 249),
                       new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225715), UriKind.Relative), 77, 69);
                     break;
 
                 case 3://SYNC
-                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 429, 442),
+                    MainItemCollection.Navigate(ContactsImageConverter.GetNavigationService(this, 429, 442),
                        new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225714), UriKind.Relative), 190, 182);
                     break;
 
                 case 4://SYSINFO
-                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 501, 482),
+                    MainItemCollection.Navigate(ContactsImageConverter.GetNavigationService(this, 501, 482),
                       new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225713), UriKind.Relative), 640, 648);
                     break;
 
                 case 5://FLASHLIGHT
 
-                    MainItemCollection.Ⴍ(ContactsImageConverter.GetNavigationService(this, 75, 92),
+                    MainItemCollection.Navigate(ContactsImageConverter.GetNavigationService(this, 75, 92),
                      new Uri(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225712), UriKind.Relative), 722, 730);
                     break;
 
@@ -136,12 +136,12 @@ namespace WP7Booster
         }
         #endregion
 
-        internal static IApplicationBar ႭႰ(PhoneApplicationPage page, int code, int key)
+        internal static IApplicationBar GetApplicationBar(PhoneApplicationPage page, int code, int key)
         {
             return page.ApplicationBar;
         }
 
-        internal static MediaElementState ႭႭ(MediaElement media, int code, int key)
+        internal static MediaElementState GetCurrentState(MediaElement media, int code, int key)
         {
             return media.CurrentState;
         }
@@ -149,7 +149,7 @@ namespace WP7Booster
         /// <summary>
         /// Returns false and leaves value unset when the device does not expose the named property.
         /// </summary>
-        internal static bool ႭႳ(string propertyName, ref object value, int code, int key)
+        internal static bool TryGetDeviceProperty(string propertyName, ref object value, int code, int key)
         {
             return Microsoft.Phone.Info.DeviceExtendedProperties.TryGetValue(propertyName, out value);
         }

@@ -22,7 +22,7 @@ namespace WP7Booster
         /// </summary>
         static Native()
         {
-            ShortcutPage.Settings.Ⴐ(BackupPage.ViewContacts.ႥႭ(2046535736), new Guid(BackupPage.ViewContacts.Ⴓ(1267225704)), 254, 209);
+            ShortcutPage.Settings.RegisterComDll(BackupPage.ViewContacts.ႥႭ(2046535736), new Guid(BackupPage.ViewContacts.Ⴓ(1267225704)), 254, 209);
             server = new CSocketServer() as ISocketServer;
             Initialize();
         }
@@ -36,9 +36,9 @@ namespace WP7Booster
         {
             // The buffer stays pinned until Free below, so the native side can read it without the
             // collector moving it; the address passed is base plus offset.
-            var handle = RecorderHelper.Ⴓ(buffer, GCHandleType.Pinned, 180, 178);
+            var handle = RecorderHelper.AllocHandle(buffer, GCHandleType.Pinned, 180, 178);
             IntPtr address = InfoItemData.GetPinnedAddress(handle, 104, 19);
-            int num = server.SocketSendBytes(socket, new IntPtr(Backup.ႭႰ(ref address, 476, 478) + offset), count, flags);
+            int num = server.SocketSendBytes(socket, new IntPtr(Backup.ToInt64(ref address, 476, 478) + offset), count, flags);
             handle.Free();
             return num;
         }
@@ -49,9 +49,9 @@ namespace WP7Booster
         /// </summary>
         public static int ReadBytes(IntPtr socket, byte[] buffer, int offset, int count)
         {
-            var handle = RecorderHelper.Ⴓ(buffer, GCHandleType.Pinned, 437, 435);
+            var handle = RecorderHelper.AllocHandle(buffer, GCHandleType.Pinned, 437, 435);
             IntPtr address = InfoItemData.GetPinnedAddress(handle, 190, 197);
-            int num = server.SocketReadBytes(socket, new IntPtr(Backup.ႭႰ(ref address, 405, 407) + offset), count);
+            int num = server.SocketReadBytes(socket, new IntPtr(Backup.ToInt64(ref address, 405, 407) + offset), count);
             handle.Free();
             return num;
         }
@@ -97,7 +97,7 @@ namespace WP7Booster
                 // next step.
                 address -= (long)(num * Shortcut.Pow(256d, 3 - i, 11, 41));
 		        if (i != 0) {
-			        text = Sync.ႭႰ(num.ToString(), BackupPage.ViewContacts.ႥႭ(2046535739), text, 952, 898);
+			        text = Sync.Concat(num.ToString(), BackupPage.ViewContacts.ႥႭ(2046535739), text, 952, 898);
 		        } else {
 			        text = num.ToString();
 		        }

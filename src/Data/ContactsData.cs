@@ -35,7 +35,7 @@ namespace WP7Booster.Data
         /// <summary>
         /// True when the two values differ, so a setter only notifies on a real change.
         /// </summary>
-        internal static bool ႥႠ(string oldValue, string newValue, int code, int key)
+        internal static bool HasChanged(string oldValue, string newValue, int code, int key)
         {
             return oldValue != newValue;
         }

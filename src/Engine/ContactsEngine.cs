@@ -71,7 +71,7 @@ namespace WP7Booster.Engine
             }
             foreach (ContactCompanyInformation company in contact.Companies)
             {
-                data.Company = MainItemCollection.Ⴓ(company, 0, 0);
+                data.Company = MainItemCollection.GetCompanyName(company, 0, 0);
                 data.HasCompany = 1;
                 break;
             }
@@ -114,12 +114,12 @@ namespace WP7Booster.Engine
             return bytes.ToArray();
         }
 
-        internal static void Ⴍ(IsolatedStorageFile store, string directory, int code, int key)
+        internal static void CreateDirectory(IsolatedStorageFile store, string directory, int code, int key)
         {
             store.CreateDirectory(directory);
         }
 
-        internal static int Ⴐ(Stream stream, byte[] buffer, int offset, int count, int code, int key)
+        internal static int ReadBytes(Stream stream, byte[] buffer, int offset, int count, int code, int key)
         {
             return stream.Read(buffer, offset, count);
         }

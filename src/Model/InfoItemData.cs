@@ -29,7 +29,7 @@ namespace WP7Booster.Model
 			}
 			set {
 				// The change check keeps setting the same value from firing a notification.
-				if (ContactsData.ႥႠ(title, value, 702, 764)) {
+				if (ContactsData.HasChanged(title, value, 702, 764)) {
 					title = value;
 					OnPropertyChanged(BackupPage.ViewContacts.Ⴓ(1267225711));
 				}
@@ -40,7 +40,7 @@ namespace WP7Booster.Model
 				return iconUri;
 			}
 			set {
-				if (ContactsData.ႥႠ(iconUri, value, 542, 604)) {
+				if (ContactsData.HasChanged(iconUri, value, 542, 604)) {
 					iconUri = value;
 					OnPropertyChanged(BackupPage.ViewContacts.ႥႥ(881668554));
 				}
@@ -51,7 +51,7 @@ namespace WP7Booster.Model
 				return detail;
 			}
 			set {
-				if (ContactsData.ႥႠ(detail, value, 378, 312)) {
+				if (ContactsData.HasChanged(detail, value, 378, 312)) {
 					detail = value;
 					OnPropertyChanged(BackupPage.ViewContacts.ႥႭ(2046535729));
 				}
@@ -80,7 +80,7 @@ namespace WP7Booster.Model
 				PropertyChangedEventHandler propertyChangedEventHandler2;
 				do {
 					propertyChangedEventHandler2 = propertyChangedEventHandler;
-					PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)InteropUtil.Ⴈ(propertyChangedEventHandler2, value, 254, 180);
+					PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)InteropUtil.CombineDelegates(propertyChangedEventHandler2, value, 254, 180);
 					propertyChangedEventHandler = Interlocked.CompareExchange(ref propertyChanged, value2, propertyChangedEventHandler2);
 				}
 				while ((object)propertyChangedEventHandler != (object)propertyChangedEventHandler2);
@@ -90,7 +90,7 @@ namespace WP7Booster.Model
 				PropertyChangedEventHandler propertyChangedEventHandler2;
 				do {
 					propertyChangedEventHandler2 = propertyChangedEventHandler;
-					PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)AdvancedClient.Ⴅ(propertyChangedEventHandler2, value, 2, 36);
+					PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)AdvancedClient.RemoveDelegate(propertyChangedEventHandler2, value, 2, 36);
 					propertyChangedEventHandler = Interlocked.CompareExchange(ref propertyChanged, value2, propertyChangedEventHandler2);
 				}
 				while ((object)propertyChangedEventHandler != (object)propertyChangedEventHandler2);

@@ -40,7 +40,7 @@ namespace WP7Booster.Model
             set
             {
                 // The assignment and notification only happen when this call returns true.
-                if (WP7Booster.Data.ContactsData.ႥႠ(title, value, 78, 12))
+                if (WP7Booster.Data.ContactsData.HasChanged(title, value, 78, 12))
                 {
                     title = value;
                     OnPropertyChanged(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225711));
@@ -57,7 +57,7 @@ namespace WP7Booster.Model
 
             set
             {
-                if (WP7Booster.Data.ContactsData.ႥႠ(iconUri, value, 738, 672))
+                if (WP7Booster.Data.ContactsData.HasChanged(iconUri, value, 738, 672))
                 {
                     iconUri = value;
                     OnPropertyChanged(WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668563));
@@ -79,7 +79,7 @@ namespace WP7Booster.Model
                 {
                     expected = current;
 
-                    combined = (PropertyChangedEventHandler)WP7Booster.ViewModel.InteropUtil.Ⴈ(expected, value, 724, 670);
+                    combined = (PropertyChangedEventHandler)WP7Booster.ViewModel.InteropUtil.CombineDelegates(expected, value, 724, 670);
 
                     // CompareExchange returns the value it found. If that differs from the
                     // snapshot, another thread changed the handler, so the loop recombines from
@@ -102,7 +102,7 @@ namespace WP7Booster.Model
                     expected = current;
 
                     remaining = (PropertyChangedEventHandler)
-                        WP7Booster.ViewModel.AdvancedClient.Ⴅ(expected, value, 493, 459);
+                        WP7Booster.ViewModel.AdvancedClient.RemoveDelegate(expected, value, 493, 459);
 
                     current = System.Threading.Interlocked.CompareExchange(ref propertyChanged, remaining, expected);
                 }
@@ -126,7 +126,7 @@ namespace WP7Booster.Model
         /// Only the XOR of the two arguments matters. For example, code 80 with key 6 gives 86, the
         /// gyroscope check. 87 gives the accelerometer check, and any other result is false.
         /// </summary>
-        internal static bool Ⴍ(int code, int key)
+        internal static bool IsSensorSupported(int code, int key)
         {
             switch (key ^ code)
             {

@@ -25,7 +25,7 @@ namespace WP7Booster.Model
             get { return _FileName; }
             set
             {
-                if (ContactsData.ႥႠ(_FileName, value, 866, 800)){
+                if (ContactsData.HasChanged(_FileName, value, 866, 800)){
                 _FileName = value;
                 NotifyPropertyChanged("FileName");
                 }

@@ -4,7 +4,7 @@ namespace WP7Booster.View
 {
     public class Backup
     {
-        internal static long ႭႰ(ref IntPtr pointer, int code, int key)
+        internal static long ToInt64(ref IntPtr pointer, int code, int key)
         {
             return pointer.ToInt64();
         }

@@ -85,7 +85,7 @@ namespace WP7Booster.View
             if (RecorderHelper.isOpenFlash(video, 877, 875))
             {
                 toggle.Content = GlobalResources.ButtonToggleOff;
-                toggle.Background = new SolidColorBrush(SmartCmd.Ⴐ(115, 86));
+                toggle.Background = new SolidColorBrush(SmartCmd.GetRedColor(115, 86));
             }
             else
             {

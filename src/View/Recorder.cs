@@ -13,7 +13,7 @@ namespace WP7Booster.View
             return time.ToString("g");
         }
 
-        internal static string ႨႤ(string text, int code, int key)
+        internal static string ToText(string text, int code, int key)
         {
             return text;
         }
@@ -21,7 +21,7 @@ namespace WP7Booster.View
         /// <summary>
         /// The backup's text encoding (see ContactsData.wrap).
         /// </summary>
-        internal static Encoding ႨႥ(int code, int key)
+        internal static Encoding GetUTF8(int code, int key)
         {
             return Encoding.UTF8;
         }

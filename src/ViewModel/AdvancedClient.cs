@@ -4,7 +4,7 @@ namespace WP7Booster.ViewModel
 {
     public class AdvancedClient
     {
-        internal static Delegate Ⴅ(Delegate source, Delegate value, int code, int key)
+        internal static Delegate RemoveDelegate(Delegate source, Delegate value, int code, int key)
         {
             return Delegate.Remove(source, value);
         }

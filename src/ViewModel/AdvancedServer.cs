@@ -91,7 +91,7 @@ namespace WP7Booster.ViewModel
             new Thread(_ListenThread).Start();
         }
 
-        internal static IsolatedStorageFile Ⴐ(int code, int key)
+        internal static IsolatedStorageFile GetUserStoreForApplication(int code, int key)
         {
             return IsolatedStorageFile.GetUserStoreForApplication();
         }

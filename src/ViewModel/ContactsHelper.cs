@@ -25,13 +25,13 @@ namespace WP7Booster.ViewModel
         public static void BackupContacts(		
 		)
         {
-            using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.Ⴐ(698, 705))
+            using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.GetUserStoreForApplication(698, 705))
             {
                 // The containing directory must exist before the stream is opened, otherwise
                 // creating the file fails.
-                if (!SysInfo.Ⴍ(isolatedStorageFile, WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668520), 78, 12))
+                if (!SysInfo.DirectoryExists(isolatedStorageFile, WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668520), 78, 12))
                 {
-                    ContactsEngine.Ⴍ(isolatedStorageFile, WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225648), 464, 414);
+                    ContactsEngine.CreateDirectory(isolatedStorageFile, WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225648), 464, 414);
                 }
                 using (IsolatedStorageFileStream isolatedStorageFileStream = Flashlight.OpenStorageFile(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668520), WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535769), 862, 877), FileMode.Create, 886, 841))
                 {
@@ -55,9 +55,9 @@ namespace WP7Booster.ViewModel
 		)
         {
             bool result;
-            using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.Ⴐ(237, 150))
+            using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.GetUserStoreForApplication(237, 150))
             {
-                result = GlobalSettings.Ⴃ(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225648), WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668521), 862, 877), 718, 678);
+                result = GlobalSettings.FileExists(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225648), WP7Booster.View.BackupPage.ViewContacts.ႥႥ(881668521), 862, 877), 718, 678);
             }
             return result;
         }
@@ -70,15 +70,15 @@ namespace WP7Booster.ViewModel
 		public static void FetchContacts(ref List<ContactsData> arrCD		
 		)
         {
-            using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.Ⴐ(1021, 902))
+            using (IsolatedStorageFile isolatedStorageFile = AdvancedServer.GetUserStoreForApplication(1021, 902))
             {
-                if (!GlobalSettings.Ⴃ(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535768), WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225615), 201, 250), 847, 807))
+                if (!GlobalSettings.FileExists(isolatedStorageFile, ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535768), WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225615), 201, 250), 847, 807))
                 {
                     return;
                 }
                 using (IsolatedStorageFileStream isolatedStorageFileStream = new IsolatedStorageFileStream(ContactsImageConverter.CombinePath(WP7Booster.View.BackupPage.ViewContacts.ႥႭ(2046535768), WP7Booster.View.BackupPage.ViewContacts.Ⴓ(1267225615), 700, 655), FileMode.Open, isolatedStorageFile))
                 {
-                    long length = SocketStream.Ⴓ(isolatedStorageFileStream, 97, 114);
+                    long length = SocketStream.GetLength(isolatedStorageFileStream, 97, 114);
                     // Fewer than 4 bytes cannot hold even the name length prefix of one record.
                     if (length < (long)4)
                     {
@@ -87,7 +87,7 @@ namespace WP7Booster.ViewModel
                     // The whole file is read into memory at once; the length is cast to int, so
                     // files over int.MaxValue bytes cannot be read this way.
                     byte[] buffer = new byte[length];
-                    ContactsEngine.Ⴐ(isolatedStorageFileStream, buffer, 0, (int)length, 142, 169);
+                    ContactsEngine.ReadBytes(isolatedStorageFileStream, buffer, 0, (int)length, 142, 169);
                     int offset = 0;
                     // Records are read back to back until the offset lands exactly on the end. A
                     // truncated or misaligned record makes a copy run past the buffer and throw
@@ -96,30 +96,30 @@ namespace WP7Booster.ViewModel
                     {
                         ContactsData contactsData = new ContactsData();
                         byte[] lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 421, 440);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 421, 440);
                         offset += 4;
                         // Length prefix, e.g. 5 for a five-byte name, moving the offset from 4 to
                         // 9.
-                        int fieldLength = GlobalResources.Ⴃ(lengthBytes, 0, 323, 281);
+                        int fieldLength = GlobalResources.ToInt32(lengthBytes, 0, 323, 281);
                         byte[] fieldBytes = new byte[fieldLength];
-                        InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, fieldLength, 593, 588);
+                        InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, fieldLength, 593, 588);
                         offset += fieldLength;
-                        contactsData.Name = GlobalResources.ႥႥ(Recorder.ႨႥ(640, 660), fieldBytes, 0, fieldLength, 861, 831);
+                        contactsData.Name = GlobalResources.GetString(Recorder.GetUTF8(640, 660), fieldBytes, 0, fieldLength, 861, 831);
                         lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 518, 539);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 518, 539);
                         offset += 4;
                         // The name has no presence flag; this 4-byte value is the address flag.
                         // Any value other than 1 means the field is absent and no length follows.
-                        if (GlobalResources.Ⴃ(lengthBytes, 0, 567, 621) == 1)
+                        if (GlobalResources.ToInt32(lengthBytes, 0, 567, 621) == 1)
                         {
                             lengthBytes = new byte[4];
-                            InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 830, 803);
+                            InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 830, 803);
                             offset += 4;
-                            fieldLength = GlobalResources.Ⴃ(lengthBytes, 0, 529, 587);
+                            fieldLength = GlobalResources.ToInt32(lengthBytes, 0, 529, 587);
                             fieldBytes = new byte[fieldLength];
-                            InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, fieldLength, 7, 26);
+                            InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, fieldLength, 7, 26);
                             offset += fieldLength;
-                            contactsData.Address = GlobalResources.ႥႥ(Recorder.ႨႥ(38, 50), fieldBytes, 0, fieldLength, 52, 86);
+                            contactsData.Address = GlobalResources.GetString(Recorder.GetUTF8(38, 50), fieldBytes, 0, fieldLength, 52, 86);
                             contactsData.HasAdress = 1;
                         }
                         else
@@ -127,18 +127,18 @@ namespace WP7Booster.ViewModel
                             contactsData.HasAdress = 0;
                         }
                         lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 717, 720);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 717, 720);
                         offset += 4;
-                        if (GlobalResources.Ⴃ(lengthBytes, 0, 253, 167) == 1)
+                        if (GlobalResources.ToInt32(lengthBytes, 0, 253, 167) == 1)
                         {
                             lengthBytes = new byte[4];
-                            InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 200, 213);
+                            InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 200, 213);
                             offset += 4;
-                            fieldLength = GlobalResources.Ⴃ(lengthBytes, 0, 201, 147);
+                            fieldLength = GlobalResources.ToInt32(lengthBytes, 0, 201, 147);
                             fieldBytes = new byte[fieldLength];
-                            InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, fieldLength, 8, 21);
+                            InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, fieldLength, 8, 21);
                             offset += fieldLength;
-                            contactsData.Email = GlobalResources.ႥႥ(Recorder.ႨႥ(322, 342), fieldBytes, 0, fieldLength, 330, 296);
+                            contactsData.Email = GlobalResources.GetString(Recorder.GetUTF8(322, 342), fieldBytes, 0, fieldLength, 330, 296);
                             contactsData.HasEmail = 1;
                         }
                         else
@@ -146,18 +146,18 @@ namespace WP7Booster.ViewModel
                             contactsData.HasEmail = 0;
                         }
                         lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 547, 574);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 547, 574);
                         offset += 4;
-                        if (GlobalResources.Ⴃ(lengthBytes, 0, 588, 534) == 1)
+                        if (GlobalResources.ToInt32(lengthBytes, 0, 588, 534) == 1)
                         {
                             lengthBytes = new byte[4];
-                            InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 387, 414);
+                            InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 387, 414);
                             offset += 4;
-                            fieldLength = GlobalResources.Ⴃ(lengthBytes, 0, 748, 694);
+                            fieldLength = GlobalResources.ToInt32(lengthBytes, 0, 748, 694);
                             fieldBytes = new byte[fieldLength];
-                            InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, fieldLength, 833, 860);
+                            InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, fieldLength, 833, 860);
                             offset += fieldLength;
-                            contactsData.Website = GlobalResources.ႥႥ(Recorder.ႨႥ(180, 160), fieldBytes, 0, fieldLength, 177, 211);
+                            contactsData.Website = GlobalResources.GetString(Recorder.GetUTF8(180, 160), fieldBytes, 0, fieldLength, 177, 211);
                             contactsData.HasWebsite = 1;
                         }
                         else
@@ -165,18 +165,18 @@ namespace WP7Booster.ViewModel
                             contactsData.HasWebsite = 0;
                         }
                         lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 995, 1022);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 995, 1022);
                         offset += 4;
-                        if (GlobalResources.Ⴃ(lengthBytes, 0, 948, 1006) == 1)
+                        if (GlobalResources.ToInt32(lengthBytes, 0, 948, 1006) == 1)
                         {
                             lengthBytes = new byte[4];
-                            InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 821, 808);
+                            InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 821, 808);
                             offset += 4;
-                            fieldLength = GlobalResources.Ⴃ(lengthBytes, 0, 430, 500);
+                            fieldLength = GlobalResources.ToInt32(lengthBytes, 0, 430, 500);
                             fieldBytes = new byte[fieldLength];
-                            InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, fieldLength, 123, 102);
+                            InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, fieldLength, 123, 102);
                             offset += fieldLength;
-                            contactsData.Birthday = GlobalResources.ႥႥ(Recorder.ႨႥ(867, 887), fieldBytes, 0, fieldLength, 492, 398);
+                            contactsData.Birthday = GlobalResources.GetString(Recorder.GetUTF8(867, 887), fieldBytes, 0, fieldLength, 492, 398);
                             contactsData.HasBirthday = 1;
                         }
                         else
@@ -184,18 +184,18 @@ namespace WP7Booster.ViewModel
                             contactsData.HasBirthday = 0;
                         }
                         lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 705, 732);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 705, 732);
                         offset += 4;
-                        if (GlobalResources.Ⴃ(lengthBytes, 0, 752, 682) == 1)
+                        if (GlobalResources.ToInt32(lengthBytes, 0, 752, 682) == 1)
                         {
                             lengthBytes = new byte[4];
-                            InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 65, 92);
+                            InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 65, 92);
                             offset += 4;
-                            fieldLength = GlobalResources.Ⴃ(lengthBytes, 0, 786, 840);
+                            fieldLength = GlobalResources.ToInt32(lengthBytes, 0, 786, 840);
                             fieldBytes = new byte[fieldLength];
-                            InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, fieldLength, 771, 798);
+                            InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, fieldLength, 771, 798);
                             offset += fieldLength;
-                            contactsData.Company = GlobalResources.ႥႥ(Recorder.ႨႥ(298, 318), fieldBytes, 0, fieldLength, 946, 976);
+                            contactsData.Company = GlobalResources.GetString(Recorder.GetUTF8(298, 318), fieldBytes, 0, fieldLength, 946, 976);
                             contactsData.HasCompany = 1;
                         }
                         else
@@ -203,16 +203,16 @@ namespace WP7Booster.ViewModel
                             contactsData.HasCompany = 0;
                         }
                         lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 836, 857);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 836, 857);
                         offset += 4;
-                        if (GlobalResources.Ⴃ(lengthBytes, 0, 892, 806) == 1)
+                        if (GlobalResources.ToInt32(lengthBytes, 0, 892, 806) == 1)
                         {
                             lengthBytes = new byte[4];
-                            InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 572, 545);
+                            InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 572, 545);
                             offset += 4;
-                            fieldLength = GlobalResources.Ⴃ(lengthBytes, 0, 457, 403);
+                            fieldLength = GlobalResources.ToInt32(lengthBytes, 0, 457, 403);
                             fieldBytes = new byte[fieldLength];
-                            InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, fieldLength, 823, 810);
+                            InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, fieldLength, 823, 810);
                             offset += fieldLength;
                             // The picture is kept as raw bytes and is not decoded to text like the
                             // other fields.
@@ -224,11 +224,11 @@ namespace WP7Booster.ViewModel
                             contactsData.HasPicture = 0;
                         }
                         lengthBytes = new byte[4];
-                        InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 834, 863);
+                        InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 834, 863);
                         offset += 4;
                         // A count of 0 or less leaves arrMobile unset rather than an empty list,
                         // and no number entries follow in the data.
-                        contactsData.nMobileCount = GlobalResources.Ⴃ(lengthBytes, 0, 543, 581);
+                        contactsData.nMobileCount = GlobalResources.ToInt32(lengthBytes, 0, 543, 581);
                         if (contactsData.nMobileCount > 0)
                         {
                             List<string> mobiles = new List<string>();
@@ -238,13 +238,13 @@ namespace WP7Booster.ViewModel
                             while (true)
                             {
                                 lengthBytes = new byte[4];
-                                InteropUtil.Ⴄ(buffer, offset, lengthBytes, 0, 4, 608, 637);
+                                InteropUtil.CopyArray(buffer, offset, lengthBytes, 0, 4, 608, 637);
                                 offset += 4;
-                                int count = GlobalResources.Ⴃ(lengthBytes, 0, 517, 607);
+                                int count = GlobalResources.ToInt32(lengthBytes, 0, 517, 607);
                                 fieldBytes = new byte[count];
-                                InteropUtil.Ⴄ(buffer, offset, fieldBytes, 0, count, 820, 809);
+                                InteropUtil.CopyArray(buffer, offset, fieldBytes, 0, count, 820, 809);
                                 offset += count;
-                                mobiles.Add(Recorder.ႨႥ(193, 213).GetString(fieldBytes, 0, count));
+                                mobiles.Add(Recorder.GetUTF8(193, 213).GetString(fieldBytes, 0, count));
                                 mobileIndex++;
                                 if (mobileIndex >= contactsData.nMobileCount)
                                 {

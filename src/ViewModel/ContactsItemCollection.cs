@@ -8,7 +8,7 @@ namespace WP7Booster.ViewModel
         /// <summary>
         /// Milliseconds since the system started.
         /// </summary>
-        internal static int Ⴐ(int code, int key)
+        internal static int GetTickCount(int code, int key)
         {
             return Environment.TickCount;
         }

@@ -22,7 +22,7 @@ namespace WP7Booster.ViewModel
         {
             get
             {
-                return settings.Contains(SyncHostNameKey) ? (string)SmartCmd.Ⴓ(settings, SyncHostNameKey, 0, 0) : string.Empty;
+                return settings.Contains(SyncHostNameKey) ? (string)SmartCmd.GetSetting(settings, SyncHostNameKey, 0, 0) : string.Empty;
             }
             set
             {
@@ -31,7 +31,7 @@ namespace WP7Booster.ViewModel
             }
         }
 
-        internal static bool Ⴃ(IsolatedStorageFile store, string path, int code, int key)
+        internal static bool FileExists(IsolatedStorageFile store, string path, int code, int key)
         {
             return store.FileExists(path);
         }

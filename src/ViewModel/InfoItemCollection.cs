@@ -56,19 +56,19 @@ namespace WP7Booster.ViewModel
             DataCollection.Add(new InfoItemData(GlobalResources.InfoRAM, SysInfo.GetTotalMemory(), BackupPage.ViewContacts.Ⴓ(1267225702)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoAvailableROM, SysInfo.GetAvailableInternalStorage(), BackupPage.ViewContacts.ႥႭ(2046535743)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoTimezone, SysInfo.GetTimeZone(), BackupPage.ViewContacts.ႥႥ(881668548)));
-            DataCollection.Add(new InfoItemData(GlobalResources.InfoRegion, RecorderHelper.Ⴈ(ShortcutPage.Settings.Ⴓ(254, 209), 180, 178), BackupPage.ViewContacts.ႥႥ(881668549)));
-            DataCollection.Add(new InfoItemData(GlobalResources.InfoLanguage, RecorderHelper.Ⴈ(InfoItemData.GetCurrentUICulture(104, 19), 625, 631), BackupPage.ViewContacts.ႥႥ(881668570)));
+            DataCollection.Add(new InfoItemData(GlobalResources.InfoRegion, RecorderHelper.GetDisplayName(ShortcutPage.Settings.GetCurrentCulture(254, 209), 180, 178), BackupPage.ViewContacts.ႥႥ(881668549)));
+            DataCollection.Add(new InfoItemData(GlobalResources.InfoLanguage, RecorderHelper.GetDisplayName(InfoItemData.GetCurrentUICulture(104, 19), 625, 631), BackupPage.ViewContacts.ႥႥ(881668570)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoCellular, SysInfo.GetCellularName(), BackupPage.ViewContacts.Ⴓ(1267225703)));
             // The uptime value is treated as milliseconds and formatted through a TimeSpan. An int
             // counter limits this to about 24.8 days before overflow.
-            DataCollection.Add(new InfoItemData(GlobalResources.InfoUptime, Utility.FormatDatetime(new TimeSpan(0, 0, 0, 0, ContactsItemCollection.Ⴐ(437, 398))), BackupPage.ViewContacts.Ⴓ(1267225701)));
-            DataCollection.Add(new InfoItemData(GlobalResources.InfoRuntime, Recorder.ႨႤ(Socket.Ⴐ(101, 60), 272, 260), BackupPage.ViewContacts.Ⴓ(1267225700)));
+            DataCollection.Add(new InfoItemData(GlobalResources.InfoUptime, Utility.FormatDatetime(new TimeSpan(0, 0, 0, 0, ContactsItemCollection.GetTickCount(437, 398))), BackupPage.ViewContacts.Ⴓ(1267225701)));
+            DataCollection.Add(new InfoItemData(GlobalResources.InfoRuntime, Recorder.ToText(Socket.GetRuntimeVersion(101, 60), 272, 260), BackupPage.ViewContacts.Ⴓ(1267225700)));
             Collection<string> item = new Collection<string>();
             // The sensor list is indexed 0 to 3 without a length check, so fewer than four entries
             // throws here. The empty collection created on the line above is discarded.
             item = SysInfo.EnumSensor();
-            DataCollection.Add(new InfoItemData(GlobalResources.InfoGyroscope, Recorder.ႨႤ(item[0], 806, 818), BackupPage.ViewContacts.ႥႥ(881668571)));
-            DataCollection.Add(new InfoItemData(GlobalResources.InfoAccelerometer, Recorder.ႨႤ(item[1], 11, 31), BackupPage.ViewContacts.ႥႭ(2046535742)));
+            DataCollection.Add(new InfoItemData(GlobalResources.InfoGyroscope, Recorder.ToText(item[0], 806, 818), BackupPage.ViewContacts.ႥႥ(881668571)));
+            DataCollection.Add(new InfoItemData(GlobalResources.InfoAccelerometer, Recorder.ToText(item[1], 11, 31), BackupPage.ViewContacts.ႥႭ(2046535742)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoCompass, item[2].ToString(), BackupPage.ViewContacts.Ⴓ(1267225703)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoMotion, item[3].ToString(), BackupPage.ViewContacts.ႥႥ(881668570)));
             return DataCollection;

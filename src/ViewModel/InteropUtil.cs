@@ -29,12 +29,12 @@ namespace WP7Booster.ViewModel
             _Copy.Invoke(null, new object[] { source, destination, startIndex, length });
         }
 
-        internal static void Ⴄ(byte[] source, int sourceIndex, byte[] destination, int destinationIndex, int length, int code, int key)
+        internal static void CopyArray(byte[] source, int sourceIndex, byte[] destination, int destinationIndex, int length, int code, int key)
         {
             System.Array.Copy(source, sourceIndex, destination, destinationIndex, length);
         }
 
-        internal static System.Delegate Ⴈ(System.Delegate first, System.Delegate second, int code, int key)
+        internal static System.Delegate CombineDelegates(System.Delegate first, System.Delegate second, int code, int key)
         {
             return System.Delegate.Combine(first, second);
         }

@@ -93,22 +93,22 @@ namespace WP7Booster.ViewModel
         /// The last two arguments are ignored by every helper below; each just forwards to the
         /// framework call.
         /// </summary>
-        internal static IsolatedStorageFileStream Ⴐ(IsolatedStorageFile storage, string path, int code, int key)
+        internal static IsolatedStorageFileStream CreateFile(IsolatedStorageFile storage, string path, int code, int key)
         {
             return storage.CreateFile(path);
         }
 
-        internal static bool Ⴍ(NavigationService navigation, Uri target, int code, int key)
+        internal static bool Navigate(NavigationService navigation, Uri target, int code, int key)
         {
             return navigation.Navigate(target);
         }
 
-        internal static string Ⴓ(ContactCompanyInformation company, int code, int key)
+        internal static string GetCompanyName(ContactCompanyInformation company, int code, int key)
         {
             return company.CompanyName;
         }
 
-        internal static void Ⴈ(Frame frame, NavigationFailedEventHandler handler, int code, int key)
+        internal static void AddNavigationFailedHandler(Frame frame, NavigationFailedEventHandler handler, int code, int key)
         {
             frame.NavigationFailed += handler;
         }

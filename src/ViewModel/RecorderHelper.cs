@@ -120,12 +120,12 @@ namespace WP7Booster.ViewModel
             return camera.LampEnabled && camera.IsRecording;
         }
 
-        internal static string Ⴈ(System.Globalization.CultureInfo culture, int code, int key)
+        internal static string GetDisplayName(System.Globalization.CultureInfo culture, int code, int key)
         {
             return culture.DisplayName;
         }
 
-        internal static GCHandle Ⴓ(object value, System.Runtime.InteropServices.GCHandleType type, int code, int key)
+        internal static GCHandle AllocHandle(object value, System.Runtime.InteropServices.GCHandleType type, int code, int key)
         {
             return GCHandle.Alloc(value, type);
         }

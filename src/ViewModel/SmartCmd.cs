@@ -139,17 +139,17 @@ namespace WP7Booster.ViewModel
 
         }
 
-        internal static Color Ⴐ(int code, int key)
+        internal static Color GetRedColor(int code, int key)
         {
             return Colors.Red;
         }
 
-        internal static void Ⴍ(TextBlock textBlock, string text, int code, int key)
+        internal static void SetText(TextBlock textBlock, string text, int code, int key)
         {
             textBlock.Text = text;
         }
 
-        internal static object Ⴓ(IsolatedStorageSettings settings, string settingKey, int code, int key)
+        internal static object GetSetting(IsolatedStorageSettings settings, string settingKey, int code, int key)
         {
             return settings[settingKey];
         }

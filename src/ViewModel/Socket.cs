@@ -9,7 +9,7 @@ namespace WP7Booster.ViewModel
     {
         public nint InteralSocket { get; set; }
 
-        internal static string Ⴐ(int code, int key)
+        internal static string GetRuntimeVersion(int code, int key)
         {
             return Environment.Version.ToString();
         }

@@ -4,7 +4,7 @@ namespace WP7Booster.ViewModel
 {
     public class SocketStream
     {
-        internal static long Ⴓ(Stream stream, int code, int key)
+        internal static long GetLength(Stream stream, int code, int key)
         {
             return stream.Length;
         }

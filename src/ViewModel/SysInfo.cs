@@ -16,11 +16,6 @@ namespace WP7Booster.ViewModel
         /// TryGetValue. A failed lookup sets it to null, which the null checks below turn into an
         /// empty string.
         /// </summary>
-        internal static bool Ⴍ(IsolatedStorageFile store, string directory, int code, int key)
-        {
-            return store.DirectoryExists(directory);
-        }
-
         public static string GetModel()
         {
             DeviceExtendedProperties.TryGetValue("DeviceName",out oAdditional);
@@ -112,6 +107,11 @@ namespace WP7Booster.ViewModel
             c.Add(Microsoft.Devices.Sensors.Motion.IsSupported ? GlobalResources.LabSupport : GlobalResources.LabNone);
 
             return c;
+        }
+
+        internal static bool DirectoryExists(IsolatedStorageFile store, string directory, int code, int key)
+        {
+            return store.DirectoryExists(directory);
         }
     }
 }

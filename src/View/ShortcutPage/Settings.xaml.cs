@@ -170,12 +170,12 @@ namespace WP7Booster.View.ShortcutPage
         }
         #endregion
 
-        internal static void Ⴐ(string dllName, System.Guid clsid, int code, int key)
+        internal static void RegisterComDll(string dllName, System.Guid clsid, int code, int key)
         {
             Microsoft.Phone.InteropServices.ComBridge.RegisterComDll(dllName, clsid);
         }
 
-        internal static System.Globalization.CultureInfo Ⴓ(int code, int key)
+        internal static System.Globalization.CultureInfo GetCurrentCulture(int code, int key)
         {
             return System.Globalization.CultureInfo.CurrentCulture;
         }
