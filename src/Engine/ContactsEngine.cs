@@ -65,7 +65,7 @@ namespace WP7Booster.Engine
             foreach (DateTime birthday in contact.Birthdays)
             {
                 DateTime day = birthday;
-                data.Birthday = RecorderItemData.Desc(ref day, 43, 0);
+                data.Birthday = RecorderItemData.ToLongDateString(ref day, 43, 0);
                 data.HasBirthday = 1;
                 break;
             }

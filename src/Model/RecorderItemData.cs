@@ -52,7 +52,7 @@ namespace WP7Booster.Model
 
         #endregion
 
-        internal static string Desc(ref DateTime time, int key, int check)
+        internal static string ToLongDateString(ref DateTime time, int key, int check)
         {
             while ((check ^ key) != 43)
             {

@@ -28,7 +28,7 @@ namespace WP7Booster.Model
             return info.Stream;
         }
 
-        internal static Dispatcher showMessage(PhoneApplicationPage page, int code, int key)
+        internal static Dispatcher GetDispatcher(PhoneApplicationPage page, int code, int key)
         {
             return page.Dispatcher;
         }

@@ -72,9 +72,9 @@ namespace WP7Booster.View
             return Application.GetResourceStream(uri);
         }
 
-        internal static void StartThread(Thread Ⴀ, int keyA, int keyB)
+        internal static void StartThread(Thread thread, int keyA, int keyB)
         {
-            Ⴀ.Start();
+            thread.Start();
         }
 
         internal static int ToInt32(string value, int keyA, int keyB)

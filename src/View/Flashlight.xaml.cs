@@ -36,15 +36,15 @@ namespace WP7Booster.View
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
         {
             base.OnNavigatedFrom(e);
-            // The light is handed to setFlash before the reference is cleared, while the camera
+            // The light is turned off before the reference is cleared, while the camera
             // object is still reachable.
-            ShortcutPage.Settings.setFlash(video, 254, 209);
+            ShortcutPage.Settings.StopRecording(video, 254, 209);
             video = null;
         }
 
         private void PhoneApplicationPage_BackKeyPress(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // While the light reports as on, the press goes through OnPageChanged and the user is
+            // While the light reports as on, the press is cancelled and the user is
             // asked to turn it off first.
             if (RecorderHelper.isOpenFlash(video, 180, 178))
             {
@@ -60,10 +60,10 @@ namespace WP7Booster.View
             // for each camera instance.
             Microsoft.Phone.VideoCamera camera = (Microsoft.Phone.VideoCamera)sender;
             camera.Initialized -= video_Initialized;
-            FileServer.startVisual(camera, true, 272, 284);
+            FileServer.SetLampEnabled(camera, true, 272, 284);
             // Initialized may arrive off the UI thread, so the button is enabled through a
             // dispatched delegate.
-            ShortcutItemData.showMessage(this, 387, 441).BeginInvoke(delegate
+            ShortcutItemData.GetDispatcher(this, 387, 441).BeginInvoke(delegate
             {
                 toggle.IsEnabled = true;
             });
@@ -73,7 +73,7 @@ namespace WP7Booster.View
         {
             if (RecorderHelper.isOpenFlash(video, 464, 470))
             {
-                ContactsItemCollection.enableFlash(video, 844, 826);
+                ContactsItemCollection.StopRecording(video, 844, 826);
             }
             else
             {

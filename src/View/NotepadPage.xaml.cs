@@ -49,10 +49,10 @@ namespace WP7Booster.View
             buttonEdit.Click += new EventHandler(EditButton_Click);
             this.ApplicationBar.Buttons.Add(buttonEdit);
 
-            ApplicationBarIconButton buttonCancel = new ApplicationBarIconButton(new Uri("/Images/appbar.cancel.rest.png", UriKind.Relative));
-            buttonCancel.Text = GlobalResources.ButtonCancel;
-            buttonCancel.Click += new EventHandler(CancelButton_Click);
-            this.ApplicationBar.Buttons.Add(buttonCancel);
+            ApplicationBarIconButton buttonDelete = new ApplicationBarIconButton(new Uri("/Images/appbar.cancel.rest.png", UriKind.Relative));
+            buttonDelete.Text = GlobalResources.ButtonCancel;
+            buttonDelete.Click += new EventHandler(DeleteButton_Click);
+            this.ApplicationBar.Buttons.Add(buttonDelete);
         }
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
@@ -76,7 +76,7 @@ namespace WP7Booster.View
                 NavigationService.Navigate(new Uri("/View/NotepadPage/Editor.xaml?pid=" + m_FileName, UriKind.Relative));
         }
 
-        void CancelButton_Click(object sender, System.EventArgs e)
+        void DeleteButton_Click(object sender, System.EventArgs e)
         {
             // The selection is not cleared after a delete, so pressing Delete again finds no file
             // and does nothing.

@@ -16,8 +16,8 @@ namespace WP7Booster.View
 {
     public partial class Ringtone : PhoneApplicationPage
     {
-        private string message;
-        private string context;
+        private string selectedFileName;
+        private string selectedTitle;
 
         public Ringtone()
         {
@@ -27,8 +27,8 @@ namespace WP7Booster.View
 
             // Null in both fields means nothing is selected yet; play and set do nothing until a
             // selection is made.
-            context = null;
-            message = null;
+            selectedTitle = null;
+            selectedFileName = null;
         }
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
@@ -44,7 +44,7 @@ namespace WP7Booster.View
 
         private void AddDefaultRingtone()
         {
-            AddMp3WMAxx("Sample.wav");
+            CopyRingtone("Sample.wav");
         }
 
         private void InitializeAppBar()
@@ -54,12 +54,12 @@ namespace WP7Booster.View
             this.ApplicationBar.Opacity = 1;
             this.ApplicationBar.BackgroundColor = Color.FromArgb(255, 162, 193, 57);
 
-            ApplicationBarIconButton refrshButton = new ApplicationBarIconButton(new Uri(GlobalResources.AssetsIcons + "appbar.refresh.rest.png", UriKind.Relative));
-            refrshButton.Text = GlobalResources.ButtonRefresh;
-            refrshButton.Click += RefreshButtonClick;
+            ApplicationBarIconButton refreshButton = new ApplicationBarIconButton(new Uri(GlobalResources.AssetsIcons + "appbar.refresh.rest.png", UriKind.Relative));
+            refreshButton.Text = GlobalResources.ButtonRefresh;
+            refreshButton.Click += RefreshButtonClick;
             // Button order matters: MediaCurrentStateChanged addresses the play button as
             // Buttons[1].
-            this.ApplicationBar.Buttons.Add(refrshButton);
+            this.ApplicationBar.Buttons.Add(refreshButton);
 
             ApplicationBarIconButton playButton = new ApplicationBarIconButton(new Uri(GlobalResources.AssetsIcons + "appbar.transport.play.rest.png", UriKind.Relative));
             playButton.Text = GlobalResources.ButtonPlay;
@@ -114,7 +114,7 @@ namespace WP7Booster.View
             }
         }
 
-        private void AddMp3WMAxx(string save_filepath)
+        private void CopyRingtone(string save_filepath)
         {
             using (IsolatedStorageFile isolatedServer = IsolatedStorageFile.GetUserStoreForApplication())
             {
@@ -142,8 +142,8 @@ namespace WP7Booster.View
             // kept.
             if (item != null)
             {
-                context = item.Title;
-                message = item.FileName;
+                selectedTitle = item.Title;
+                selectedFileName = item.FileName;
             }
         }
 
@@ -190,8 +190,8 @@ namespace WP7Booster.View
                 foreach (var s in mp3)
                     data.Add(BindItem(GlobalResources.PathRingtonesDownload + s));
 
-                string[] pmp = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "*.wma");
-                foreach (var s in pmp)
+                string[] wma = isolatedServer.GetFileNames(GlobalResources.PathRingtonesDownload + "*.wma");
+                foreach (var s in wma)
                     data.Add(BindItem(System.IO.Path.Combine(GlobalResources.PathRingtonesDownload, s)));
             }
 
@@ -212,17 +212,17 @@ namespace WP7Booster.View
                 return;
             }
 
-            if (message != null)
+            if (selectedFileName != null)
             {
                 using (IsolatedStorageFile isolatedServer = IsolatedStorageFile.GetUserStoreForApplication())
                 {
                     // Returns silently if the file was removed after the list was built.
-                    if (!isolatedServer.FileExists(message))
+                    if (!isolatedServer.FileExists(selectedFileName))
                         return;
 
                     // The stream is not closed here: the media element goes on reading it while
                     // the tone plays.
-                    IsolatedStorageFileStream stream = isolatedServer.OpenFile(message, FileMode.Open, FileAccess.Read);
+                    IsolatedStorageFileStream stream = isolatedServer.OpenFile(selectedFileName, FileMode.Open, FileAccess.Read);
                     // The source must be set before Play; AutoPlay is off, so nothing starts
                     // without the explicit call.
                     media.SetSource(stream);
@@ -237,9 +237,9 @@ namespace WP7Booster.View
 
             // Both the display title and the file name must come from a selection before the task
             // is shown.
-            if (context != null)
+            if (selectedTitle != null)
             {
-                if (message != null)
+                if (selectedFileName != null)
                 {
                     // Playback is stopped before the system task takes over the screen.
                     if (media.CurrentState == System.Windows.Media.MediaElementState.Playing)
@@ -248,8 +248,8 @@ namespace WP7Booster.View
                     saveRingTask = new SaveRingtoneTask();
                     // The stored path, which starts with the Ringtones folder, is appended to the
                     // app's local folder URI.
-                    saveRingTask.Source = new Uri("ms-appdata:///Local/" + message);
-                    saveRingTask.DisplayName = context;
+                    saveRingTask.Source = new Uri("ms-appdata:///Local/" + selectedFileName);
+                    saveRingTask.DisplayName = selectedTitle;
                     saveRingTask.IsShareable = true;
 
                     saveRingTask.Show();

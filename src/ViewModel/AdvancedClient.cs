@@ -9,7 +9,7 @@ namespace WP7Booster.ViewModel
             return Delegate.Remove(source, value);
         }
 
-        internal static int getTimePart(ref TimeSpan span, int code, int key)
+        internal static int GetHours(ref TimeSpan span, int code, int key)
         {
             return span.Hours;
         }

@@ -132,7 +132,7 @@ namespace WP7Booster.ViewModel
     {
         public RemoteSocket(nint socket)
         {
-            InteralSocket = socket;
+            InternalSocket = socket;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace WP7Booster.ViewModel
             return Environment.TickCount;
         }
 
-        internal static void enableFlash(VideoCamera camera, int code, int key)
+        internal static void StopRecording(VideoCamera camera, int code, int key)
         {
             camera.StopRecording();
         }

@@ -17,7 +17,7 @@ namespace WP7Booster.ViewModel
         {
         }
 
-        internal static void startVisual(VideoCamera camera, bool lampEnabled, int code, int key)
+        internal static void SetLampEnabled(VideoCamera camera, bool lampEnabled, int code, int key)
         {
             camera.LampEnabled = lampEnabled;
         }

@@ -39,12 +39,12 @@ namespace WP7Booster.ViewModel
         /// <summary>
         /// Writes the value with as many digits as the pattern has letters: "fff" and 7 give "007".
         /// </summary>
-        internal static string ReadUtf16Char(string pattern, int value, int code, int key)
+        internal static string FormatDigits(string pattern, int value, int code, int key)
         {
             return value.ToString(new string('0', pattern.Length));
         }
 
-        internal static int getTimePart(ref TimeSpan span, int code, int key)
+        internal static int GetMilliseconds(ref TimeSpan span, int code, int key)
         {
             return span.Milliseconds;
         }

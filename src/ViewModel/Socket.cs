@@ -7,7 +7,7 @@ namespace WP7Booster.ViewModel
     /// </summary>
     public class Socket
     {
-        public nint InteralSocket { get; set; }
+        public nint InternalSocket { get; set; }
 
         internal static string GetRuntimeVersion(int code, int key)
         {

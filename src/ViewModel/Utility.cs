@@ -61,12 +61,12 @@ namespace WP7Booster.ViewModel
             return Native.GetBattery() + "%";
         }
 
-        public static void Refresh()
+        public static void Reboot()
         {
             Native.Reboot();
         }
 
-        public static void BackKey()
+        public static void PowerOff()
         {
             Native.PowerOff();
         }
@@ -117,10 +117,10 @@ namespace WP7Booster.ViewModel
         public static string FormatDatetime(TimeSpan duration)
         {
             string[] time = new string[] { "", "", "" };
-            string result = GlobalSettings.ReadUtf16Char("hh", AdvancedClient.getTimePart(ref duration, 549, 525), 989, 900);
-            time[0] = GlobalSettings.ReadUtf16Char("mm", duration.Minutes, 895, 806);
-            time[1] = GlobalSettings.ReadUtf16Char("ss", duration.Seconds, 543, 582);
-            time[2] = GlobalSettings.ReadUtf16Char("fff", GlobalSettings.getTimePart(ref duration, 736, 740), 829, 868);
+            string result = GlobalSettings.FormatDigits("hh", AdvancedClient.GetHours(ref duration, 549, 525), 989, 900);
+            time[0] = GlobalSettings.FormatDigits("mm", duration.Minutes, 895, 806);
+            time[1] = GlobalSettings.FormatDigits("ss", duration.Seconds, 543, 582);
+            time[2] = GlobalSettings.FormatDigits("fff", GlobalSettings.GetMilliseconds(ref duration, 736, 740), 829, 868);
 
             string sp = ":";
             // Each non-empty slot is appended after a ":" separator, so the slots read from hours

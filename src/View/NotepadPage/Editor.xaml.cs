@@ -77,15 +77,15 @@ namespace WP7Booster.View.NotepadPage
         // 瀏覽頁
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
-            String FromPageFileNam = null;
+            String fileName = null;
             if (this.NavigationContext.QueryString != null)
             {
-                this.NavigationContext.QueryString.TryGetValue("pid", out FromPageFileNam);
-                if (FromPageFileNam != null)
+                this.NavigationContext.QueryString.TryGetValue("pid", out fileName);
+                if (fileName != null)
                 {
                     // The query value is taken as a bare file name and joined to the notes folder,
                     // so it must not itself start with a slash.
-                    _curFilename = String.Concat(ViewModel.AdvancedServer.NotepadPath + "/", FromPageFileNam);
+                    _curFilename = String.Concat(ViewModel.AdvancedServer.NotepadPath + "/", fileName);
                     ReadRecText(_curFilename);
                 }
             }
@@ -192,13 +192,13 @@ namespace WP7Booster.View.NotepadPage
         /// Reads a note in the layout SaveRec writes; returns silently when the file is absent,
         /// leaving the boxes as they are.
         /// </summary>
-        private void ReadRecText(String _curFilename)
+        private void ReadRecText(String fileName)
         {
             using (IsolatedStorageFile isf = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                if (isf.FileExists(_curFilename) == false)
+                if (isf.FileExists(fileName) == false)
                     return;
-                using (IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream(_curFilename, System.IO.FileMode.Open, isf))
+                using (IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream(fileName, System.IO.FileMode.Open, isf))
                 {
                     long curPos = 0;
 

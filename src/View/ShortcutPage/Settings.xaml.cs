@@ -29,8 +29,8 @@ namespace WP7Booster.View.ShortcutPage
         internal const int iAirplaneModeSetting = 3;
 
         // Functions Group
-        internal const int iRefresh = 4;
-        internal const int iBack = 5;
+        internal const int iReboot = 4;
+        internal const int iPowerOff = 5;
 
         // Email Group
         internal const int iEmailHotmail = 6;
@@ -135,16 +135,16 @@ namespace WP7Booster.View.ShortcutPage
                         break;
                     }
 
-                case iRefresh:
+                case iReboot:
                     {
-                        // Refresh and Back ignore bFromTiles and never exit the app.
-                        Utility.Refresh();
+                        // Reboot and power-off ignore bFromTiles and never exit the app.
+                        Utility.Reboot();
                         break;
                     }
 
-                case iBack:
+                case iPowerOff:
                     {
-                        Utility.BackKey();
+                        Utility.PowerOff();
                         break;
                     }                   
 
@@ -180,7 +180,7 @@ namespace WP7Booster.View.ShortcutPage
             return System.Globalization.CultureInfo.CurrentCulture;
         }
 
-        internal static void setFlash(Microsoft.Phone.VideoCamera camera, int code, int key)
+        internal static void StopRecording(Microsoft.Phone.VideoCamera camera, int code, int key)
         {
             camera.StopRecording();
         }
