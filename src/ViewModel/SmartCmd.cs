@@ -60,7 +60,7 @@ namespace WP7Booster.ViewModel
             int cmdMain = BitConverter.ToInt32(byteCmd, 0);
             // Commands are grouped into bands: up to 200 here, up to 401 next, and the rest below.
             // Zero and negative values land in this first band and get the unknown status.
-            if (cmdMain <= 0x64 * 2)
+            if (cmdMain <= CMD_GET_FILE)
             {
                 switch (cmdMain)
                 {
@@ -88,25 +88,23 @@ namespace WP7Booster.ViewModel
                 return reCode;
 
             }
-            else if (cmdMain <= 0x64 * 4 + 0x01)
+            else if (cmdMain <= CMD_SEND_SMS)
             {
                 switch (cmdMain)
                 {
-                    // 0x64 * 3 is 300 and 0x64 * 3 + 0x01 is 301, the same values as
-                    // CMD_GET_SCREEN and CMD_SAVE_SCREEN.
-                    case 0x64 * 3://获取屏幕
+                    case CMD_GET_SCREEN://获取屏幕
                         byteCmd = BitConverter.GetBytes(STATUS_OKEY);
                         reCode = CMD_GET_SCREEN;
                         break;
-                    case 0x64 * 3 + 0x01://保存屏幕
+                    case CMD_SAVE_SCREEN://保存屏幕
                         byteCmd = BitConverter.GetBytes(STATUS_OKEY);
                         reCode = CMD_SAVE_SCREEN;
                         break;
-                    case 0x64 * 4://获取联系人
+                    case CMD_GET_CONTACTS://获取联系人
                         byteCmd = BitConverter.GetBytes(STATUS_OKEY);
                         reCode = CMD_GET_CONTACTS;
                         break;
-                    case 0x64 * 4 + 0x01://发信息
+                    case CMD_SEND_SMS://发信息
                         byteCmd = BitConverter.GetBytes(STATUS_OKEY);
                         reCode = CMD_SEND_SMS;
                         break;
@@ -121,11 +119,11 @@ namespace WP7Booster.ViewModel
             // Everything above 401 ends up here. Only 500 and 600 are recognised.
             switch (cmdMain)
             {
-                case 0x64 * 5: //获取手机IP
+                case CMD_GET_DEVICEIP: //获取手机IP
                     byteCmd = BitConverter.GetBytes(STATUS_OKEY);
                     reCode = CMD_GET_DEVICEIP;
                     break;
-                case 0x64 * 6://设置铃声文件
+                case CMD_SET_RINGTONE://设置铃声文件
                     byteCmd = BitConverter.GetBytes(STATUS_OKEY);
                     reCode = CMD_SET_RINGTONE;
                     break;
