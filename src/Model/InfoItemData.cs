@@ -76,24 +76,24 @@ namespace WP7Booster.Model
 		/// </summary>
 		public event PropertyChangedEventHandler PropertyChanged {
 			add {
-				PropertyChangedEventHandler propertyChangedEventHandler = propertyChanged;
-				PropertyChangedEventHandler propertyChangedEventHandler2;
+				PropertyChangedEventHandler current = propertyChanged;
+				PropertyChangedEventHandler expected;
 				do {
-					propertyChangedEventHandler2 = propertyChangedEventHandler;
-					PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)InteropUtil.CombineDelegates(propertyChangedEventHandler2, value, 254, 180);
-					propertyChangedEventHandler = Interlocked.CompareExchange(ref propertyChanged, value2, propertyChangedEventHandler2);
+					expected = current;
+					PropertyChangedEventHandler combined = (PropertyChangedEventHandler)InteropUtil.CombineDelegates(expected, value, 254, 180);
+					current = Interlocked.CompareExchange(ref propertyChanged, combined, expected);
 				}
-				while ((object)propertyChangedEventHandler != (object)propertyChangedEventHandler2);
+				while ((object)current != (object)expected);
 			}
 			remove {
-				PropertyChangedEventHandler propertyChangedEventHandler = propertyChanged;
-				PropertyChangedEventHandler propertyChangedEventHandler2;
+				PropertyChangedEventHandler current = propertyChanged;
+				PropertyChangedEventHandler expected;
 				do {
-					propertyChangedEventHandler2 = propertyChangedEventHandler;
-					PropertyChangedEventHandler value2 = (PropertyChangedEventHandler)AdvancedClient.RemoveDelegate(propertyChangedEventHandler2, value, 2, 36);
-					propertyChangedEventHandler = Interlocked.CompareExchange(ref propertyChanged, value2, propertyChangedEventHandler2);
+					expected = current;
+					PropertyChangedEventHandler remaining = (PropertyChangedEventHandler)AdvancedClient.RemoveDelegate(expected, value, 2, 36);
+					current = Interlocked.CompareExchange(ref propertyChanged, remaining, expected);
 				}
-				while ((object)propertyChangedEventHandler != (object)propertyChangedEventHandler2);
+				while ((object)current != (object)expected);
 			}
 		}
         

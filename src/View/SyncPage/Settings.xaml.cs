@@ -13,14 +13,14 @@ namespace WP7Booster.View.SyncPage
 {
     public partial class Settings : PhoneApplicationPage
     {
-        GlobalSettings s;
+        GlobalSettings settings;
 
         #region init
 
         public Settings()
         {
             InitializeComponent();
-            s = new GlobalSettings();
+            settings = new GlobalSettings();
         }
 
         #endregion
@@ -33,7 +33,7 @@ namespace WP7Booster.View.SyncPage
         /// </summary>
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
-            txtHostname.Text = s.SyncHostName;
+            txtHostname.Text = settings.SyncHostName;
         }
 
         private void RectDone_Click(object sender, RoutedEventArgs e)
@@ -41,7 +41,7 @@ namespace WP7Booster.View.SyncPage
             // Empty or whitespace-only input is refused and the previous host name is kept.
             if (string.IsNullOrWhiteSpace(txtHostname.Text) == false)
             {
-                s.SyncHostName = txtHostname.Text;
+                settings.SyncHostName = txtHostname.Text;
             }
             else
             {
