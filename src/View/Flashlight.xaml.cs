@@ -30,7 +30,7 @@ namespace WP7Booster.View
             // The toggle button stays disabled until this handler has run, so it is never clicked
             // before the camera is ready.
             video.Initialized += new EventHandler(video_Initialized);
-            visualizer.SetSource(video as Microsoft.Phone.Camera);
+            visualizer.SetSource(video);
         }
 
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
@@ -90,7 +90,7 @@ namespace WP7Booster.View
             else
             {
                 toggle.Content = GlobalResources.ButtonToggleOn;
-                toggle.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb((byte)255, (byte)162, (byte)193, (byte)57));
+                toggle.Background = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 162, 193, 57));
             }
         }
 

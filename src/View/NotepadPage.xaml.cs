@@ -166,13 +166,10 @@ namespace WP7Booster.View
             {
                 using (IsolatedStorageFileStream isfs = new IsolatedStorageFileStream(AdvancedServer.NotepadPath + "/" + fileName, System.IO.FileMode.Open, file))
                 {
-                    long fileOffset = 0;
-
                     byte[] bytesDateTimeUTC = new byte[8];
                     // Read's return value is ignored, so a file shorter than its header leaves the
                     // rest of the buffer as zeros.
                     isfs.Read(bytesDateTimeUTC, 0, 8);
-                    fileOffset += 8;
 
                     // Ticks are stored as UTC; converting to local time gives the save time shown
                     // in the list.
@@ -183,7 +180,6 @@ namespace WP7Booster.View
                     byte[] bytesLength = new byte[4];
                     isfs.Read(bytesLength, 0, 4);
                     int length = BitConverter.ToInt32(bytesLength, 0);
-                    fileOffset += 4;
 
                     // A negative length read from a damaged file throws here and stops the whole
                     // list from loading.

@@ -233,8 +233,6 @@ namespace WP7Booster.View
 
         void SetButtonClick(object sender, EventArgs e)
         {
-            SaveRingtoneTask saveRingTask = null;
-
             // Both the display title and the file name must come from a selection before the task
             // is shown.
             if (selectedTitle != null)
@@ -245,7 +243,7 @@ namespace WP7Booster.View
                     if (media.CurrentState == System.Windows.Media.MediaElementState.Playing)
                         media.Stop();
 
-                    saveRingTask = new SaveRingtoneTask();
+                    SaveRingtoneTask saveRingTask = new SaveRingtoneTask();
                     // The stored path, which starts with the Ringtones folder, is appended to the
                     // app's local folder URI.
                     saveRingTask.Source = new Uri("ms-appdata:///Local/" + selectedFileName);

@@ -40,7 +40,7 @@ namespace WP7Booster.View
 
             //setup appbar colors
             base.ApplicationBar.Opacity = 1.0;
-            ((ApplicationBar)base.ApplicationBar).BackgroundColor = Color.FromArgb(255, 162, 193, 57);
+            base.ApplicationBar.BackgroundColor = Color.FromArgb(255, 162, 193, 57);
 
             //Create the appbar button (refresh)
             var abRefresh = new ApplicationBarIconButton(new Uri("/Images/appbar.minus.simplicity/appbar.refresh.rest.png", UriKind.Relative));
@@ -84,7 +84,7 @@ namespace WP7Booster.View
             {
                 NavigationService.Navigate(new Uri(string.Format("/View/RssPage/WebBrowser.xaml?source={0}", Uri.EscapeDataString(SelectedData.Url)), UriKind.Relative));
             }
-            ((Selector)RssList).SelectedItem = null;
+            RssList.SelectedItem = null;
           
         }
         #endregion

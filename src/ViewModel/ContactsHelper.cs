@@ -80,7 +80,7 @@ namespace WP7Booster.ViewModel
                 {
                     long length = SocketStream.GetLength(isolatedStorageFileStream, 97, 114);
                     // Fewer than 4 bytes cannot hold even the name length prefix of one record.
-                    if (length < (long)4)
+                    if (length < 4)
                     {
                         return;
                     }
@@ -92,7 +92,7 @@ namespace WP7Booster.ViewModel
                     // Records are read back to back until the offset lands exactly on the end. A
                     // truncated or misaligned record makes a copy run past the buffer and throw
                     // rather than end the loop.
-                    while ((long)offset != length)
+                    while (offset != length)
                     {
                         ContactsData contactsData = new ContactsData();
                         byte[] lengthBytes = new byte[4];

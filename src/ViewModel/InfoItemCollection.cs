@@ -63,10 +63,9 @@ namespace WP7Booster.ViewModel
             // counter limits this to about 24.8 days before overflow.
             DataCollection.Add(new InfoItemData(GlobalResources.InfoUptime, Utility.FormatDatetime(new TimeSpan(0, 0, 0, 0, ContactsItemCollection.GetTickCount(437, 398))), BackupPage.ViewContacts.Ⴓ(1267225701)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoRuntime, Recorder.ToText(Socket.GetRuntimeVersion(101, 60), 272, 260), BackupPage.ViewContacts.Ⴓ(1267225700)));
-            Collection<string> item = new Collection<string>();
             // The sensor list is indexed 0 to 3 without a length check, so fewer than four entries
-            // throws here. The empty collection created on the line above is discarded.
-            item = SysInfo.EnumSensor();
+            // throws here.
+            Collection<string> item = SysInfo.EnumSensor();
             DataCollection.Add(new InfoItemData(GlobalResources.InfoGyroscope, Recorder.ToText(item[0], 806, 818), BackupPage.ViewContacts.ႥႥ(881668571)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoAccelerometer, Recorder.ToText(item[1], 11, 31), BackupPage.ViewContacts.ႥႭ(2046535742)));
             DataCollection.Add(new InfoItemData(GlobalResources.InfoCompass, item[2].ToString(), BackupPage.ViewContacts.Ⴓ(1267225703)));

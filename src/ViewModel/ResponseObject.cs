@@ -24,7 +24,7 @@ namespace WP7Booster.ViewModel
             int nCurrentIndex = 0;
             for (int i = 0; i < arrayList.Count; i++)
             {
-                byte[] b = (byte[])arrayList[i];
+                byte[] b = arrayList[i];
                 int nCopyLength = b.Length;
                 Buffer.BlockCopy(b, 0, fullData, nCurrentIndex, nCopyLength);
                 nCurrentIndex = nCurrentIndex + nCopyLength;

@@ -23,9 +23,7 @@ namespace WP7Booster.ViewModel
             if (timeOffset.Hours != 0)
             {
                 text += (timeOffset.Hours > 0 ? "+" : "-");
-                var num = Math.Abs(timeOffset.Hours);
-                string text2 = num.ToString("00");
-                text += text2;
+                text += Math.Abs(timeOffset.Hours).ToString("00");
                 if (timeOffset.Minutes != 0)
                 {
                     text += ":";
@@ -131,7 +129,6 @@ namespace WP7Booster.ViewModel
                 if (slot.Length > 0)
                 {
                     result = result + sp + slot;
-                    sp = ":";
                 }
             }
             return result;

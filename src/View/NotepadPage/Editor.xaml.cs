@@ -159,8 +159,6 @@ namespace WP7Booster.View.NotepadPage
                 // CreateFile replaces any existing file, so each save rewrites the whole note.
                 using (IsolatedStorageFileStream fileStream = isf.CreateFile(_curFilename))
                 {
-                    int curPos = 0;
-
                     DateTime saveTime = DateTime.UtcNow;
                     long dateTicks = saveTime.Ticks;
                     byte[] titleData = Encoding.UTF8.GetBytes(_firstLine);
@@ -171,13 +169,9 @@ namespace WP7Booster.View.NotepadPage
                     int contentDataCount = contentData.Length;
 
                     fileStream.Write(BitConverter.GetBytes(dateTicks), 0, 8);
-                    curPos += 8;
                     fileStream.Write(BitConverter.GetBytes(titleDataCount), 0, 4);
-                    curPos += 4;
                     fileStream.Write(titleData, 0, titleDataCount);
-                    curPos += titleDataCount;
                     fileStream.Write(BitConverter.GetBytes(contentDataCount), 0, 4);
-                    curPos += 4;
                     fileStream.Write(contentData, 0, contentDataCount);
                 }
             }
@@ -200,26 +194,20 @@ namespace WP7Booster.View.NotepadPage
                     return;
                 using (IsolatedStorageFileStream fileStream = new IsolatedStorageFileStream(fileName, System.IO.FileMode.Open, isf))
                 {
-                    long curPos = 0;
-
                     byte[] dateData = new byte[8];
                     // The stored save time is read only to step past it and is not used.
                     fileStream.Read(dateData, 0, 8);
-                    curPos += 8;
 
                     byte[] titleDataLength = new byte[4];
                     fileStream.Read(titleDataLength, 0, 4);
                     int titleDataCount = BitConverter.ToInt32(titleDataLength, 0);
-                    curPos += 4;
                     byte[] titleData = new byte[titleDataCount];
                     fileStream.Read(titleData, 0, titleDataCount);
                     TextTitle.Text = Encoding.UTF8.GetString(titleData, 0, titleDataCount);
-                    curPos += titleDataCount;
 
                     // The title length buffer is reused to hold the content byte count.
                     fileStream.Read(titleDataLength, 0, 4);
                     int contentDataCount = BitConverter.ToInt32(titleDataLength, 0);
-                    curPos += 4;
                     byte[] contentData = new byte[contentDataCount];
                     fileStream.Read(contentData, 0, contentDataCount);
                     TextContent.Text = Encoding.UTF8.GetString(contentData, 0, contentDataCount);

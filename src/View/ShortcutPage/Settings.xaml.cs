@@ -85,9 +85,7 @@ namespace WP7Booster.View.ShortcutPage
             {
                 case iWiFiSetting:
                     {
-                        ConnectionSettingsTask connectionSettingsTask = null;
-
-                        connectionSettingsTask = new ConnectionSettingsTask();
+                        ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
 
                         connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.WiFi;
                         connectionSettingsTask.Show();
@@ -100,9 +98,7 @@ namespace WP7Booster.View.ShortcutPage
                   
                 case iCellularSetting:
                     {
-                        ConnectionSettingsTask connectionSettingsTask = null;
-
-                        connectionSettingsTask = new ConnectionSettingsTask();
+                        ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
                         connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.Cellular;
                         connectionSettingsTask.Show();
                         if (bFromTiles == true)
@@ -112,9 +108,7 @@ namespace WP7Booster.View.ShortcutPage
 
                 case iBluetoothSetting:
                     {
-                        ConnectionSettingsTask connectionSettingsTask = null;
-
-                        connectionSettingsTask = new ConnectionSettingsTask();
+                        ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
                         connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.Bluetooth;
                         connectionSettingsTask.Show();
                         if (bFromTiles == true)
@@ -124,9 +118,7 @@ namespace WP7Booster.View.ShortcutPage
                     
                 case iAirplaneModeSetting:
                     {
-                        ConnectionSettingsTask connectionSettingsTask = null;
-
-                        connectionSettingsTask = new ConnectionSettingsTask();
+                        ConnectionSettingsTask connectionSettingsTask = new ConnectionSettingsTask();
                         connectionSettingsTask.ConnectionSettingsType = ConnectionSettingsType.AirplaneMode;
                         connectionSettingsTask.Show();
 
