@@ -81,8 +81,9 @@ namespace WP7Booster
 	        int accLen = 16;
 	        int result = server.SocketAccept(socket, out client, out sin, ref accLen);
 	        if (result == 0) {
-		        // The address and port come in network byte order and are turned to the host's.
-		        address = FormatAddress((uint)System.Net.IPAddress.NetworkToHostOrder((int)sin.sin_addr.S_addr));
+		        // The address is formatted as stored, its first byte being the lowest; the port
+		        // comes in network byte order and is turned to the host's.
+		        address = FormatAddress(sin.sin_addr.S_addr);
 		        port = (ushort)System.Net.IPAddress.NetworkToHostOrder((short)sin.sin_port);
 	        }
 	        return result;
