@@ -38,9 +38,9 @@ namespace WP7Booster
             // collector moving it; the address passed is base plus offset.
             var handle = RecorderHelper.AllocHandle(buffer, GCHandleType.Pinned, 180, 178);
             IntPtr address = InfoItemData.GetPinnedAddress(handle, 104, 19);
-            int num = server.SocketSendBytes(socket, new IntPtr(Backup.ToInt64(ref address, 476, 478) + offset), count, flags);
+            int sent = server.SocketSendBytes(socket, new IntPtr(Backup.ToInt64(ref address, 476, 478) + offset), count, flags);
             handle.Free();
-            return num;
+            return sent;
         }
 
         /// <summary>
@@ -51,9 +51,9 @@ namespace WP7Booster
         {
             var handle = RecorderHelper.AllocHandle(buffer, GCHandleType.Pinned, 437, 435);
             IntPtr address = InfoItemData.GetPinnedAddress(handle, 190, 197);
-            int num = server.SocketReadBytes(socket, new IntPtr(Backup.ToInt64(ref address, 405, 407) + offset), count);
+            int read = server.SocketReadBytes(socket, new IntPtr(Backup.ToInt64(ref address, 405, 407) + offset), count);
             handle.Free();
-            return num;
+            return read;
         }
 
         public static int Connect(string host, int port, out IntPtr socket) {
@@ -93,14 +93,14 @@ namespace WP7Booster
         {
 	        string text = string.Empty;
 	        for (int i = 0; i < 4; i++) {
-		        int num = (int)(address / Shortcut.Pow(256d, 3 - i, 806, 772));
+		        int octet = (int)(address / Shortcut.Pow(256d, 3 - i, 806, 772));
                 // Subtracting the byte just taken leaves the remainder below 256^(3-i) for the
                 // next step.
-                address -= (long)(num * Shortcut.Pow(256d, 3 - i, 11, 41));
+                address -= (long)(octet * Shortcut.Pow(256d, 3 - i, 11, 41));
 		        if (i != 0) {
-			        text = Sync.Concat(num.ToString(), BackupPage.ViewContacts.ႥႭ(2046535739), text, 952, 898);
+			        text = Sync.Concat(octet.ToString(), BackupPage.ViewContacts.ႥႭ(2046535739), text, 952, 898);
 		        } else {
-			        text = num.ToString();
+			        text = octet.ToString();
 		        }
 	        }
 	        return text;
