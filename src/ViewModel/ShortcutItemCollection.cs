@@ -34,41 +34,41 @@ namespace WP7Booster.ViewModel
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutWiFi,
                                                         "Segoe WP7 Fruit&dingbat&Office",
                                                         "\xF024",
-                                                        0));
+                                                        View.ShortcutPage.Settings.iWiFiSetting));
 
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutGPRS,
                                                         "Segoe WP7 Signalicon2",
                                                         "\xF0CC",
-                                                        1));
+                                                        View.ShortcutPage.Settings.iCellularSetting));
 
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutBluetooth,
                                                         "Segoe WP7",
                                                         "\xE045",
-                                                        2)); 
+                                                        View.ShortcutPage.Settings.iBluetoothSetting)); 
 
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutAirplane,
                                                         "Segoe WP7 Fruit&dingbat&Office",
                                                         "\xF029",
-                                                        3));
+                                                        View.ShortcutPage.Settings.iAirplaneModeSetting));
 
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutReBoot,
                                                         "Segoe WP7 Signalicon2",
                                                         "\xF0CC", 
-                                                        4));
+                                                        View.ShortcutPage.Settings.iReboot));
 
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutShutdown,
                                                         "Segoe WP7",
                                                         "\xE045", 
-                                                        5));
+                                                        View.ShortcutPage.Settings.iPowerOff));
 
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutEmail,
                                                         "Segoe WP7 Fruit&dingbat&Office",
-                                                        "\xF0C5", 6));
+                                                        "\xF0C5", View.ShortcutPage.Settings.iEmailHotmail));
 
             DataCollection.Add(new ShortcutItemData(GlobalResources.CutSms,
                                                         "Segoe WP7 Signalicon2",
                                                         "\xF0CC", 
-                                                        7));
+                                                        View.ShortcutPage.Settings.iSms));
 
             return DataCollection;
         }
