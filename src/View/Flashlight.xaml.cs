@@ -38,7 +38,7 @@ namespace WP7Booster.View
             base.OnNavigatedFrom(e);
             // The light is turned off before the reference is cleared, while the camera
             // object is still reachable.
-            ShortcutPage.Settings.StopRecording(video, 254, 209);
+            ContactsItemCollection.StopRecording(video, 254, 209);
             video = null;
         }
 

@@ -171,10 +171,5 @@ namespace WP7Booster.View.ShortcutPage
         {
             return System.Globalization.CultureInfo.CurrentCulture;
         }
-
-        internal static void StopRecording(Microsoft.Phone.VideoCamera camera, int code, int key)
-        {
-            camera.StopRecording();
-        }
     }
 }
